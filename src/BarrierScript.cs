@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms.Impl;
 
 /// <summary>
 /// Barrier that loses health when a tagged object crosses one of its probe rays, then plays a death

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using CnControls;
 
 /// <summary>
 /// Boat the player rides across water; it moves with the player parented to it and releases a
