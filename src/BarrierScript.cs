@@ -37,9 +37,8 @@ public class BarrierScript : MonoBehaviour
 	{
 	    _animator = GetComponent<Animator>();
         targetPosition = GameObject.Find("Player");
-	    // Random.Range with int bounds excludes the upper bound, so item is 1 to 11; the item ==
-	    // 12 branch never runs and itemdiem11 is never dropped.
-	    item = Random.Range(1, 12);
+	    // Random.Range with int bounds excludes the upper bound, so item is 1 to 12.
+	    item = Random.Range(1, 13);
 	}
     public LayerMask layerTrigger;
     RaycastHit2D rayCast;

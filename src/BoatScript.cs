@@ -123,10 +123,7 @@ public class BoatScript : MonoBehaviour
     void OnBecameVisible()
     {
     }
-    /// <summary>
-    /// Unity calls OnBecameInvisible; with this spelling the method is never invoked by the engine.
-    /// </summary>
-    void OnBecameInVisible()
+    void OnBecameInvisible()
     {
         if (maboat == 1)
         {

@@ -165,9 +165,8 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 			else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("Ig0MGwoE") && die == false) {
-				// This branch does not set die, but the fish is destroyed in 0.1 seconds; until
-				// then, later frames may find the player again and subtract health again.
 				GameCt.heathplayer-=3;
+				die=true;
 				_anim.SetTrigger(EncryptManager.getInstance().decode("FggI"));
 				Destroy(this.gameObject,0.1f);
 				return;

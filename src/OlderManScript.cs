@@ -320,8 +320,6 @@ public class OlderManScript : MonoBehaviour {
 		float distBotToRight = Vector2.Distance(topright, topleft);
 		float distLeftToRight = Vector2.Distance(topright, botright);
 
-		// Only the first ray uses layerTrigger1; the other three use layerTrigger, so the tag
-		// match also depends on which layer the touching object is on.
 		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
@@ -329,21 +327,21 @@ public class OlderManScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(botleft, Vector2.up, distLeftToRight, layerTrigger);
+		rayCast1 = Physics2D.Raycast(botleft, Vector2.up, distLeftToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(topright, Vector2.left, distBotToRight, layerTrigger);
+		rayCast1 = Physics2D.Raycast(topright, Vector2.left, distBotToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(topright, Vector2.down, distLeftToRight, layerTrigger);
+		rayCast1 = Physics2D.Raycast(topright, Vector2.down, distLeftToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;

@@ -98,6 +98,10 @@ public class PlayerScript : MonoBehaviour
 	void Update ()
 	{
 		if (!GameCt.pause) {
+			// Health used up ends the hero's life; DiePlayer then plays the death by loaichet.
+			if (GameCt.heathplayer <= 0) {
+				GameCt.sttplayer = false;
+			}
 			if (GameCt.sttplayer) {
 				// HandleLayer runs in both Update and FixedUpdate. Its weights are also
 				// overwritten by Start and CheckItem, so the last writer in a frame wins.

@@ -56,8 +56,6 @@ public class ShowAdmob : MonoBehaviour {
 	private void RequestBanner()
 	{
 
-		// Never called in the shown code, so bannerView stays null unless SetTopBanner or
-		// hideBanner are reached some other way, and those use it without a check.
 		bannerView=new BannerView(adUnitID, AdSize.SmartBanner, AdPosition.Top);
 		
 		// Register for ad events.
@@ -106,6 +104,7 @@ public class ShowAdmob : MonoBehaviour {
 
 	public void showBanner()
 	{
+		RequestBanner();
 	}
 
 	public void ShowInter()
