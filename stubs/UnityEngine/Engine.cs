@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Plugins")]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Game.Tests")]
 
 namespace UnityEngine
 {
