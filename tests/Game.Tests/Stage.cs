@@ -78,6 +78,25 @@ public static class Stage
 		return script;
 	}
 
+	/// <summary>A plain stand-in of the hero that the enemies look up by name and tag.</summary>
+	public static GameObject Target(float x, float y)
+	{
+		GameObject target = Make(D("Ag0MGwoE"), x, y, HeroLayer, D("Ig0MGwoE"));
+		Box(target, 0.3f, 0.7f);
+		return target;
+	}
+
+	/// <summary>The main camera, seeing 8 units either side of x and 5 above and below 0.</summary>
+	public static Camera View(float x = 0) { return Make("Main Camera", x, 0, 0, "MainCamera").AddComponent<Camera>(); }
+
+	/// <summary>A shot with this tag at (x, y), on the layer the enemies watch.</summary>
+	public static GameObject Shot(string tag, float x, float y)
+	{
+		GameObject shot = Make("Shot", x, y, ShotLayer, tag);
+		Box(shot, 0.2f, 0.1f, true);
+		return shot;
+	}
+
 	public static SoundEffectHelper Sounds() { return Fill(new GameObject("Sound").AddComponent<SoundEffectHelper>()); }
 
 	public static int Count(string name) { return Engine.objects.Count(go => go.InScene && go.name == name); }
