@@ -4,7 +4,6 @@ using UnityEngine;
 
 public class MovingJoystick
 {
-	public EasyJoystick joystick;
 	public Vector2 joystickAxis;
 
 	/// <summary>The stick's angle from straight up, positive to the right and negative to the left.</summary>
@@ -41,7 +40,7 @@ public class EasyJoystick : MonoBehaviour
 
 	void Update()
 	{
-		MovingJoystick move = new MovingJoystick { joystick = this, joystickAxis = axis };
+		MovingJoystick move = new MovingJoystick { joystickAxis = axis };
 		if (axis != Vector2.zero) {
 			if (On_JoystickMove != null) {
 				On_JoystickMove(move);

@@ -41,13 +41,8 @@ namespace GoogleMobileAds.Api
 			this.adUnitId = adUnitId;
 		}
 
-		public bool loaded { get; private set; }
-		public bool hidden { get; private set; }
-		public bool destroyed { get; private set; }
-
 		public void LoadAd(AdRequest request)
 		{
-			loaded = true;
 			Debug.Log("Banner " + adUnitId + " loaded");
 			if (OnAdLoaded != null) {
 				OnAdLoaded(this, EventArgs.Empty);
@@ -56,13 +51,11 @@ namespace GoogleMobileAds.Api
 
 		public void Hide()
 		{
-			hidden = true;
 			Debug.Log("Banner " + adUnitId + " hidden");
 		}
 
 		public void Destroy()
 		{
-			destroyed = true;
 			Debug.Log("Banner " + adUnitId + " destroyed");
 		}
 	}

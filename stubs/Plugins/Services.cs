@@ -1,5 +1,5 @@
 // Stand-ins of the GameThrive push-notification service and the RenbeDor SDK: no server, so no
-// notification ever arrives; they keep what the game hands them.
+// notification ever arrives; GameThrive keeps what the game hands it, RenbeDorMain logs its Init.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,11 +25,8 @@ public class RenbeDorMain
 
 	public static RenbeDorMain Instance { get { return instance ?? (instance = new RenbeDorMain()); } }
 
-	public bool initialized { get; private set; }
-
 	public void Init()
 	{
-		initialized = true;
 		Debug.Log("RenbeDorMain initialised");
 	}
 }

@@ -18,7 +18,6 @@ public class iTween : MonoBehaviour
 	{
 		none,
 		loop,
-		pingPong,
 	}
 
 	enum Kind
@@ -161,16 +160,8 @@ public class iTween : MonoBehaviour
 			Destroy(this);
 			return;
 		}
+		// A loop starts over: a relative tween adds its amount again.
 		elapsed = delay;
-		if (kind == Kind.MoveBy || kind == Kind.RotateAdd) {
-			applied = Vector3.zero;
-			if (loopType == LoopType.pingPong) {
-				to = -to;
-			}
-		} else if (loopType == LoopType.pingPong) {
-			Vector3 swap = from;
-			from = to;
-			to = swap;
-		}
+		applied = Vector3.zero;
 	}
 }

@@ -435,7 +435,6 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		UpArrow,
 		H,
 		K,

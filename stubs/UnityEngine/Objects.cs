@@ -32,12 +32,6 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
-		public static T Instantiate<T>(T original) where T : Object
-		{
-			GameObject go = original as GameObject;
-			return (T)(Object)Engine.Clone(go, go.transform.position, go.transform.rotation);
-		}
-
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			return (T)(Object)Engine.Clone(original as GameObject, position, rotation);
@@ -83,10 +77,6 @@ namespace UnityEngine
 		internal bool asset;
 		internal bool persistent;
 		internal readonly List<Component> components = new List<Component>();
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -266,7 +256,6 @@ namespace UnityEngine
 		public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value.normalized; } }
 		public Transform parent { get { return parentValue; } set { SetParent(value); } }
 		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
-		public int childCount { get { return children.Count; } }
 
 		public Vector3 position
 		{

@@ -50,8 +50,6 @@ namespace UnityEngine
 		public Vector2 normal;
 		public float distance;
 
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
 

@@ -152,6 +152,18 @@ public class HeroTests
 		Compose();
 		stick.Touch(new Vector2(-1, 0));
 		Engine.Step(2);
+		hero.body.SendMessage("huong56");
+		Assert.Equal(6, GameCt.huong);
+		hero.body.SendMessage("huong78");
+		Assert.Equal(8, GameCt.huong);
+		hero.body.SendMessage("UpSpaw");
+		Assert.Equal(3, GameCt.huong);
+		hero.body.SendMessage("huong");
+		Assert.Equal(2, GameCt.huong);
+		hero.body.SendMessage("SpawBulletDao");
+		Assert.True(Played("soundattackchao"));
+		Object.Destroy(GameObject.Find("Bullet(Clone)"));
+		Engine.Step();
 		hero.body.SendMessage("SpawBullet");
 		Assert.Equal(2, GameCt.huong);
 		GameObject left = GameObject.Find("Bullet(Clone)");
