@@ -38,10 +38,10 @@ namespace Prime31
 			transform.position += new Vector3(moved.x, moved.y, 0);
 			velocity = new Vector3(moved.x, moved.y, 0) / Time.deltaTime;
 			if (hitX != null && onControllerCollidedEvent != null) {
-				onControllerCollidedEvent(new RaycastHit2D { collider = hitX, normal = new Vector2(-Math.Sign(deltaMovement.x), 0), point = transform.position });
+				onControllerCollidedEvent(new RaycastHit2D { collider = hitX, normal = new Vector2(-Math.Sign(deltaMovement.x), 0) });
 			}
 			if (hitY != null && onControllerCollidedEvent != null) {
-				onControllerCollidedEvent(new RaycastHit2D { collider = hitY, normal = new Vector2(0, -Math.Sign(deltaMovement.y)), point = transform.position });
+				onControllerCollidedEvent(new RaycastHit2D { collider = hitY, normal = new Vector2(0, -Math.Sign(deltaMovement.y)) });
 			}
 			if (box != null) {
 				UpdateTriggers(box.bounds, box);

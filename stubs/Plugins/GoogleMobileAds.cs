@@ -20,7 +20,6 @@ namespace GoogleMobileAds.Api
 	public enum AdPosition
 	{
 		Top,
-		Bottom,
 	}
 
 	public class AdFailedToLoadEventArgs : EventArgs
@@ -32,7 +31,6 @@ namespace GoogleMobileAds.Api
 	{
 		readonly string adUnitId;
 
-		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public event EventHandler<EventArgs> OnAdClosed;
 
@@ -44,9 +42,6 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			Debug.Log("Banner " + adUnitId + " loaded");
-			if (OnAdLoaded != null) {
-				OnAdLoaded(this, EventArgs.Empty);
-			}
 		}
 
 		public void Hide()

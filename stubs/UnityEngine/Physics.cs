@@ -46,7 +46,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider;
-		public Vector2 point;
 		public Vector2 normal;
 		public float distance;
 
@@ -101,7 +100,7 @@ namespace UnityEngine
 		/// The nearest collider on a layer in layerMask that the ray meets within distance; a ray that
 		/// starts inside a collider hits it at distance 0.
 		/// </summary>
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = -5)
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
 			RaycastHit2D best = new RaycastHit2D();
 			Vector2 dir = direction.normalized;
@@ -137,7 +136,7 @@ namespace UnityEngine
 					miss = enter > exit;
 				}
 				if (!miss && enter <= distance && (!best || enter < best.distance)) {
-					best = new RaycastHit2D { collider = col, point = origin + dir * enter, normal = normal, distance = enter };
+					best = new RaycastHit2D { collider = col, normal = normal, distance = enter };
 				}
 			}
 			return best;

@@ -31,7 +31,7 @@ public class ProjectileTests
 		Assert.Equal(-1, left.transform.localScale.x);
 		Assert.Equal(-1, enemyShot.transform.position.x, 3);
 		Assert.Equal(2, mover.transform.position.y, 3);
-		Assert.True(Vector3.Distance(homing.transform.position, target.transform.position) < 4.1f);
+		Assert.True(Vector2.Distance(homing.transform.position, target.transform.position) < 4.1f);
 		Assert.True(core.transform.localPosition.y > 0.3f);
 
 		Engine.Step(100);
@@ -40,7 +40,7 @@ public class ProjectileTests
 		Assert.Equal(0, core.transform.localPosition.y, 3);
 		Assert.Null(lob.GetComponent<iTween>());
 		Assert.NotNull(spin.GetComponent<iTween>());
-		Assert.True(Vector3.Distance(homing.transform.position, target.transform.position) < 0.1f);
+		Assert.True(Vector2.Distance(homing.transform.position, target.transform.position) < 0.1f);
 	}
 
 	static GameObject boom, splash;
