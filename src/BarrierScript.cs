@@ -46,8 +46,8 @@ public class BarrierScript : MonoBehaviour
     void Update()
 	{
 	    
-            // Probing runs every frame even after death; the collider is disabled by then, but the
-            // rays start at the bounds and can still hit.
+            // Probing runs every frame even after death; the collider is disabled by then, so its
+            // bounds are an empty box at the origin.
             CheckLife();
     
         // Health is checked after probing so a hit in this frame can kill in the same frame.

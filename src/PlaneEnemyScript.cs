@@ -111,7 +111,7 @@ public class PlaneEnemyScript : MonoBehaviour {
 	void SetBomEnm() {
 		if (Time.time > timeFire1) {
 			timeFire = Time.time + timeRate1;
-			isFire = true;
+			isFire = false;
 			demNumBullet = 0;
 		}
 	}

@@ -8,7 +8,7 @@ public class ShowObj : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		iTween.ScaleTo(gameObject,iTween.Hash(EncryptManager.getInstance().decode("AQIMDgo="),new Vector3(1,1,1),EncryptManager.getInstance().decode("BggABw=="),1f,EncryptManager.getInstance().decode("FwAeGxsPQRc="),iTween.EaseType.spring));
+		iTween.ScaleTo(gameObject,iTween.Hash(EncryptManager.getInstance().decode("AQIMDgo="),new Vector3(1,1,1),EncryptManager.getInstance().decode("BggABw=="),1f,EncryptManager.getInstance().decode("FwAeBzsPQRc="),iTween.EaseType.spring));
 		Invoke (EncryptManager.getInstance().decode("OggJByIfQgEIAgw="), 2f);
 	}
 
@@ -21,6 +21,6 @@ public class ShowObj : MonoBehaviour {
 	/// spring used at start.
 	/// </summary>
 	public void ShowDialog(GameObject obj){
-		iTween.ScaleTo(obj,iTween.Hash(EncryptManager.getInstance().decode("AQIMDgo="),new Vector3(1,1,1),EncryptManager.getInstance().decode("BggABw=="),1f,EncryptManager.getInstance().decode("FwAeGxsPQRc="),iTween.EaseType.linear));
+		iTween.ScaleTo(obj,iTween.Hash(EncryptManager.getInstance().decode("AQIMDgo="),new Vector3(1,1,1),EncryptManager.getInstance().decode("BggABw=="),1f,EncryptManager.getInstance().decode("FwAeBzsPQRc="),iTween.EaseType.linear));
 	}
 }

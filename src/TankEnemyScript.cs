@@ -119,6 +119,7 @@ public class TankEnemyScript : MonoBehaviour
 
 	public void SpawBullet()
 	{
+		this.isFire = false;
 		Instantiate(this.bulletenemy, this.posBullet.position, Quaternion.identity);
 		SoundEffectHelper.Instance.MakesoundTankattack();
 	}

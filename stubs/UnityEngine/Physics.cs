@@ -22,10 +22,16 @@ namespace UnityEngine
 		public Vector2 offset;
 		public Vector2 size = Vector2.one;
 
-		/// <summary>The world box around the collider under the object's position, rotation and scale.</summary>
+		/// <summary>
+		/// The world box around the collider under the object's position, rotation and scale; an empty
+		/// box while the collider is disabled or its object inactive.
+		/// </summary>
 		public override Bounds bounds
 		{
 			get {
+				if (!enabled || !gameObject.activeInHierarchy) {
+					return new Bounds();
+				}
 				Vector3 scale = transform.lossyScale;
 				Quaternion rotation = transform.rotation;
 				Vector3 position = transform.position;
@@ -200,6 +206,8 @@ namespace UnityEngine
 					move.y = Sweep(box, 1, move.y, blocks, out hit);
 					if (hit != null) {
 						body.velocity.y = Bounce(body.velocity.y, own, hit);
+						// A body stopped from falling or bouncing stops turning, so it rests on top.
+						body.angularVelocity = 0;
 					}
 				}
 				go.transform.position += move;

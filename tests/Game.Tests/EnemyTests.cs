@@ -267,7 +267,7 @@ public class EnemyTests
 		Engine.Step(150);
 		Assert.Equal(3, plane.transform.position.x, 1);
 		Assert.Equal(1.6f, plane.transform.position.y, 1);
-		Assert.True(Count("Bomb(Clone)") >= 2);
+		Assert.Equal(4, Count("Bomb(Clone)"));
 
 		GameCt.hoisinh = true;
 		int bombs = Count("Bomb(Clone)");
@@ -322,6 +322,9 @@ public class EnemyTests
 		tank.SpawBullet();
 		Assert.Equal(1, Count("Shell(Clone)"));
 		Assert.True(Played("soundTankattack"));
+		Anim(tank).triggers.Clear();
+		Engine.Step(10);
+		Assert.DoesNotContain(D("ExUZAwwd"), Anim(tank).triggers);
 
 		Vector3 min = tank.GetComponent<BoxCollider2D>().bounds.min;
 		Shot(D("FgAD"), min.x - 0.1f, min.y + 0.3f);

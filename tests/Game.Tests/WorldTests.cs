@@ -171,6 +171,9 @@ public class WorldTests
 		Assert.Equal(1, Drops());
 		Assert.Equal(1, Count("Bomno(Clone)"));
 		Assert.False(barrier.GetComponent<BoxCollider2D>().enabled);
+		GameObject late = Shot("Fire", -0.3f, -0.6f);
+		Engine.Step();
+		Assert.True(Alive(late));
 		Engine.Step(70);
 		Assert.False(Alive(barrier));
 
@@ -450,6 +453,7 @@ public class WorldTests
 		Assert.Equal(-scale, wheel.transform.localScale.x);
 		Assert.Same(map.transform, hero.transform.parent);
 		Engine.Step(6);
+		Assert.True(show.transform.localScale.x > 1);
 		Assert.False(Alive(flash));
 		Assert.True(Alive(water));
 		Engine.Step(20);
