@@ -322,19 +322,12 @@ namespace UnityEngine
 			foreach (Component c in source.components) {
 				if (!(c is Transform)) {
 					Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
-					copy.gameObject = go;
-					go.components.Add(copy);
+					go.Attach(copy);
 					map[c] = copy;
 				}
 			}
 			foreach (Transform child in source.transform.children) {
 				CloneTree(child.gameObject, go.transform, map);
-			}
-			foreach (Component c in go.components) {
-				if (c is MonoBehaviour mb) {
-					behaviours.Add(mb);
-					pending.Add(mb);
-				}
 			}
 			return go;
 		}

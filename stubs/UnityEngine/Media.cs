@@ -42,13 +42,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Keeps the parameters, layer weights, the state last played and the triggers set, for the host
-	/// to read; clips are art and are not played.
+	/// Keeps the bools, layer weights, the state last played and the triggers set, for the host to
+	/// read; clips are art and are not played, so the floats that drive them are not kept.
 	/// </summary>
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 		readonly Dictionary<int, float> weights = new Dictionary<int, float>();
 
 		public List<string> triggers { get; } = new List<string>();
@@ -69,8 +68,7 @@ namespace UnityEngine
 		public void SetTrigger(string name) { triggers.Add(name); }
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
-		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0; }
+		public void SetFloat(string name, float value) { }
 		public void SetLayerWeight(int layerIndex, float weight) { weights[layerIndex] = weight; }
 		public float GetLayerWeight(int layerIndex) { float v; return weights.TryGetValue(layerIndex, out v) ? v : layerIndex == 0 ? 1 : 0; }
 	}

@@ -108,9 +108,8 @@ public static class Stage
 	/// <summary>The hero as the stage composes him, on the ground at x, with the camera following.</summary>
 	public class Hero
 	{
-		public GameObject hero, body, hand, muzzle, bullet, flash, water, grenade, camera;
+		public GameObject hero, body, hand, muzzle, water;
 		public PlayerScript player;
-		public SpawBulletPlayerScript guns;
 		public PauseAnimationScript respawn;
 		public Animator Body { get { return body.GetComponent<Animator>(); } }
 
@@ -118,12 +117,12 @@ public static class Stage
 		{
 			Ground();
 			Sounds();
-			flash = Prefab("Flash");
+			GameObject flash = Prefab("Flash");
 			water = Prefab("Water");
-			bullet = Prefab("Bullet", D("FgAD"), ShotLayer);
+			GameObject bullet = Prefab("Bullet", D("FgAD"), ShotLayer);
 			Box(bullet, 0.2f, 0.1f, true);
 			bullet.AddComponent<MoveBulletPlayerScript>();
-			grenade = Prefab("Grenade", D("EA4A"), GrenadeLayer);
+			GameObject grenade = Prefab("Grenade", D("EA4A"), GrenadeLayer);
 			Box(grenade, 0.2f, 0.2f);
 			grenade.AddComponent<Rigidbody2D>();
 
@@ -144,7 +143,7 @@ public static class Stage
 			player.bulletplayer = bullet;
 			player.posBullet = muzzle;
 			player.layerTrigger = 1 << ItemLayer;
-			guns = body.AddComponent<SpawBulletPlayerScript>();
+			SpawBulletPlayerScript guns = body.AddComponent<SpawBulletPlayerScript>();
 			guns.rambo = hero;
 			guns.posBullet = muzzle;
 			guns.bulletgun = guns.bulletaka = guns.bulletcoi = guns.bulletdao = bullet;
@@ -156,7 +155,7 @@ public static class Stage
 			respawn.defend = Prefab("Defend");
 			respawn.layerTrigger1 = 1 << EnemyLayer;
 
-			camera = Make("Main Camera", 0, 0.5f, 0, "MainCamera");
+			GameObject camera = Make("Main Camera", 0, 0.5f, 0, "MainCamera");
 			camera.AddComponent<Camera>();
 			SmoothFollow follow = camera.AddComponent<SmoothFollow>();
 			follow.player = hero.transform;
