@@ -46,9 +46,11 @@ public class BarrierScript : MonoBehaviour
     void Update()
 	{
 	    
-            // Probing runs every frame even after death; the collider is disabled by then, so its
-            // bounds are an empty box at the origin.
-            CheckLife();
+            // Probing stops once the barrier is dead, so it takes no hits during its death delay.
+            if (!sttdie)
+            {
+                CheckLife();
+            }
     
         // Health is checked after probing so a hit in this frame can kill in the same frame.
         Checkheath();

@@ -68,8 +68,8 @@ public class BikeScript : MonoBehaviour {
         rayCast = Physics2D.Raycast(LeftUp, Vector2.up, width, layerTrigger);
         if (rayCast)
         {
-            // vacham makes player damage apply once; any later bullet hit also sets it, so a shot
-            // bike can no longer hurt the player.
+            // vacham makes player damage apply once; shots leave it alone, so a shot bike still
+            // hurts the player.
             if (rayCast.collider.gameObject.tag == "Player" && vacham == false)
             {
                 vacham = true;
@@ -85,7 +85,6 @@ public class BikeScript : MonoBehaviour {
             }
             else if (rayCast.collider.gameObject.tag == "Fire")
             {
-                vacham = true;
                 heath = heath - 1;
                 Instantiate(expbullet, gameObject.transform.position, Quaternion.identity);
                 SoundEffectHelper.Instance.Makesoundattackgunwall();
@@ -94,7 +93,6 @@ public class BikeScript : MonoBehaviour {
             }
             else if (rayCast.collider.gameObject.tag == "FireBom" || rayCast.collider.gameObject.tag == "bom")
             {
-                vacham = true;
                 heath = heath - 5;
                 Instantiate(expbom, gameObject.transform.position, Quaternion.identity);
                 SoundEffectHelper.Instance.MakesoundExpbom();

@@ -95,13 +95,16 @@ public class EnemyShort : MonoBehaviour {
 				if (GameCt.sttplayer) {
 				SetStateEnm();
 
-				// Flip the sprite on x so the enemy faces the player.
-				if(targetPosition.transform.position.x >this.gameObject.transform.position.x)
+				// Flip the sprite on x so the enemy faces the player, while it is alive.
+				if(sttdie == false)
 				{
-					this.gameObject.transform.localScale = new Vector3(-1,1,1);
-				}else
-				{
-					this.gameObject.transform.localScale = new Vector3(1,1,1);
+					if(targetPosition.transform.position.x >this.gameObject.transform.position.x)
+					{
+						this.gameObject.transform.localScale = new Vector3(-1,1,1);
+					}else
+					{
+						this.gameObject.transform.localScale = new Vector3(1,1,1);
+					}
 				}
 				// Order matters: attackdao is worked out first, because both Attack and the moves
 				// below read it.
@@ -175,13 +178,16 @@ public class EnemyShort : MonoBehaviour {
 	void  Attackdao()
 	{
 
-		if ( attackdao ) {
+		if ( attackdao && sttdie == false ) {
 			if(GameCt.sttplayer   )
 			{
 				_animator.SetTrigger(EncryptManager.getInstance().decode("ExUZAwwdVRMO"));
-				// Setting the count to 4 uses up shots, so with numbullet 5 only one ranged shot
-				// is left.
-				demNumBullet =4;
+				// Raising the count to 4 uses up shots, so with numbullet 5 at most one ranged
+				// shot is left; a count already past 4 stays.
+				if(demNumBullet < 4)
+				{
+					demNumBullet =4;
+				}
 			}
 		}
 	}
@@ -189,9 +195,9 @@ public class EnemyShort : MonoBehaviour {
 
 	void  Attack()
 	{
-		// At most one shot per timeRate window, and only while under numbullet and not in close
-		// attack.
-		if (isFire  && demNumBullet < numbullet && attackdao == false )
+		// At most one shot per timeRate window, and only while alive, under numbullet and not in
+		// close attack.
+		if (isFire  && demNumBullet < numbullet && attackdao == false && sttdie == false )
 		{
 			attack =true;
 			if(numenemy ==1)
@@ -503,7 +509,8 @@ public class EnemyShort : MonoBehaviour {
 
 	void  Checkheath()
 	{
-		if(heathenemy <= 0 )
+		// sttdie keeps the death trigger to the first frame at no health.
+		if(heathenemy <= 0 && sttdie == false )
 		{
 			sttdie =true;
 			// The int overload excludes the upper bound, so die is 1 to 4.

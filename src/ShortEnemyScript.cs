@@ -54,8 +54,9 @@ public class ShortEnemyScript : MonoBehaviour
 		// screen.
 		if (!GameCt.pause && start && GameCt.sttplayer) {
 			
-			// While a strike runs the facing stays fixed so the attack animation does not flip.
-			if(!attackdao)
+			// While a strike runs, or once dead, the facing stays fixed so the animation does not
+			// flip.
+			if(!attackdao && !sttdie)
 			{
 				if(targetPosition.transform.position.x > this.gameObject.transform.position.x)
 				{
@@ -79,7 +80,7 @@ public class ShortEnemyScript : MonoBehaviour
 					{
 						if(this.gameObject.transform.position.y - targetPosition.transform.position.y > -0.7f)
 						{
-							if(!stt)
+							if(!stt && !sttdie)
 							{
 								attackdao = true;
 								SetAnim();
@@ -350,7 +351,8 @@ public class ShortEnemyScript : MonoBehaviour
 	//==============================================
 	void Checkheath()
 	{
-		if(heathenemy<=0)
+		// sttdie keeps the death trigger to the first frame at no health.
+		if(heathenemy<=0 && !sttdie)
 		{
 			sttdie=true;
 			// Random.Range with int bounds excludes the maximum, so die is 1 to 4, one death

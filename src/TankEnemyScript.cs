@@ -79,6 +79,8 @@ public class TankEnemyScript : MonoBehaviour
 		if (this.isFire)
 		{
 			this._animator.SetTrigger(EncryptManager.getInstance().decode("ExUZAwwd"));
+			// One attack a timeRate window; SetStateEnm reopens it.
+			this.isFire = false;
 		}
 	}
 
@@ -119,7 +121,6 @@ public class TankEnemyScript : MonoBehaviour
 
 	public void SpawBullet()
 	{
-		this.isFire = false;
 		Instantiate(this.bulletenemy, this.posBullet.position, Quaternion.identity);
 		SoundEffectHelper.Instance.MakesoundTankattack();
 	}
@@ -215,13 +216,14 @@ public class TankEnemyScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs every frame while health is zero or below, so the death trigger, sound and winmap
-	/// Invoke repeat until the delayed Destroy takes effect after 1.1 seconds.
+	/// Runs once when health reaches zero or below: sttdie then stops the tank and keeps the death
+	/// trigger, sound and winmap Invoke from repeating until the delayed Destroy after 1.1 seconds.
 	/// </summary>
 	void Checkheath()
 	{
-		if (this.heathenemy <= 0)
+		if (this.heathenemy <= 0 && !this.sttdie)
 		{
+			this.sttdie = true;
 			this._animator.SetTrigger(EncryptManager.getInstance().decode("FggI"));
 			Destroy(this.gameObject, 1.1f);
 			

@@ -32,7 +32,7 @@ public class EnemyTests
 
 	static readonly string[] deaths = { "FggIUw==", "FggIUA==", "FggIUQ==", "FggIVg==" };
 
-	static bool DiedOneOfFour(Component c) { return Anim(c).triggers.Count(t => deaths.Any(d => D(d) == t)) > 0; }
+	static bool DiedOneOfFour(Component c) { return Anim(c).triggers.Count(t => deaths.Any(d => D(d) == t)) == 1; }
 
 	[Fact]
 	public void SoldierStartsWhenSeenShootsThenWalksAndStabs()
@@ -73,10 +73,11 @@ public class EnemyTests
 	{
 		Fresh();
 		EnemyShort a = null, b = null, c = null;
+		GameObject target = null;
 		Engine.Build(() => {
 			View();
 			Sounds();
-			Target(-6, -0.4f);
+			target = Target(-6, -0.4f);
 			a = Soldier(3);
 			a.heathenemy = 10;
 			a.maquai = 1;
@@ -109,6 +110,12 @@ public class EnemyTests
 		Engine.Step(10);
 		Assert.True(DiedOneOfFour(b));
 		Assert.Equal(2, Count("Boss(Clone)"));
+		// The dead soldier neither turns to the hero beside him nor attacks.
+		int triggers = Anim(b).triggers.Count;
+		target.transform.position = new Vector3(6.3f, -0.4f, 0);
+		Engine.Step(5);
+		Assert.Equal(triggers, Anim(b).triggers.Count);
+		Assert.Equal(1, b.transform.localScale.x);
 		b.DelBox();
 		Assert.Equal(0.17f, b.GetComponent<BoxCollider2D>().size.y, 3);
 		Engine.Step(101);
@@ -172,7 +179,11 @@ public class EnemyTests
 		Shot(D("FgAD"), striker.GetComponent<BoxCollider2D>().bounds.min.x, edge.y + 0.3f);
 		Engine.Step();
 		Assert.Equal(0, striker.heathenemy);
+		target.transform.position = new Vector3(striker.transform.position.x + 0.3f, -0.4f, 0);
+		Engine.Step(5);
 		Assert.True(DiedOneOfFour(striker));
+		Assert.Single(Anim(striker).triggers, D("ExUZAwwdVRMO"));
+		Assert.Equal(1, striker.transform.localScale.x);
 	}
 
 	[Fact]
@@ -318,7 +329,8 @@ public class EnemyTests
 		Engine.Step(150);
 		Assert.True(GameCt.dung);
 		Assert.InRange(tank.transform.position.x, 7.95f, 8f);
-		Assert.Contains(D("ExUZAwwd"), Anim(tank).triggers);
+		// One attack at the stop and one when the next timeRate window opens.
+		Assert.Equal(2, Anim(tank).triggers.Count(t => t == D("ExUZAwwd")));
 		tank.SpawBullet();
 		Assert.Equal(1, Count("Shell(Clone)"));
 		Assert.True(Played("soundTankattack"));
@@ -429,7 +441,10 @@ public class EnemyTests
 
 		rider.transform.position = new Vector3(26, -0.4f, 0);
 		view.transform.position = new Vector3(25, 0, -10);
+		// A shot on the way does not stop the bike ramming.
+		Shot("Fire", 29.5f, -0.4f);
 		Engine.Step(300);
+		Assert.Equal(4, bomb.heath);
 		Assert.False(Alive(bomb));
 		Assert.Equal(2, Count("BikeBlast(Clone)"));
 		Assert.Equal(1, GameCt.heathplayer);

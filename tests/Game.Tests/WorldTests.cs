@@ -172,8 +172,9 @@ public class WorldTests
 		Assert.Equal(1, Count("Bomno(Clone)"));
 		Assert.False(barrier.GetComponent<BoxCollider2D>().enabled);
 		GameObject late = Shot("Fire", -0.3f, -0.6f);
+		GameObject atOrigin = Shot("Fire", 0, 0);
 		Engine.Step();
-		Assert.True(Alive(late));
+		Assert.True(Alive(late) && Alive(atOrigin));
 		Engine.Step(70);
 		Assert.False(Alive(barrier));
 
