@@ -31,7 +31,8 @@ public class ShowAdmob : MonoBehaviour {
 
 	void Awake()
 	{
-		if (mInstance)
+		// A scene search before Awake may already have stored this very object.
+		if (mInstance && mInstance != this)
 		{
 			Destroy(gameObject);
 		}
@@ -59,7 +60,7 @@ public class ShowAdmob : MonoBehaviour {
 		bannerView=new BannerView(adUnitID, AdSize.SmartBanner, AdPosition.Top);
 		
 		// Register for ad events.
-		bannerView.OnAdClosed += HandleAdLoaded;
+		bannerView.OnAdLoaded += HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
 		
 		AdRequest request = new AdRequest.Builder()
@@ -90,12 +91,18 @@ public class ShowAdmob : MonoBehaviour {
 
 	public void hideBanner()
 	{
-		bannerView.Hide ();
+		if (bannerView != null)
+		{
+			bannerView.Hide ();
+		}
 	}
 
 	public void SetTopBanner()
 	{
-		bannerView.Destroy ();
+		if (bannerView != null)
+		{
+			bannerView.Destroy ();
+		}
 		bannerView=new BannerView(adUnitID, AdSize.SmartBanner, AdPosition.Top);
 		AdRequest request = new AdRequest.Builder()
 			.Build();
@@ -109,10 +116,9 @@ public class ShowAdmob : MonoBehaviour {
 
 	public void ShowInter()
 	{
-		// Starts a new request and shows right away, so the new ad has usually not finished
-		// loading and may not show.
-		RequestInterstitial ();
+		// Shows the ad already loaded, then requests the next one.
 		interstitial.Show ();
+		RequestInterstitial ();
 	}
 
 	public void DestroyInter(){

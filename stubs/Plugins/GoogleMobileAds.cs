@@ -31,8 +31,8 @@ namespace GoogleMobileAds.Api
 	{
 		readonly string adUnitId;
 
+		public event EventHandler<EventArgs> OnAdLoaded;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
-		public event EventHandler<EventArgs> OnAdClosed;
 
 		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
 		{
@@ -42,6 +42,9 @@ namespace GoogleMobileAds.Api
 		public void LoadAd(AdRequest request)
 		{
 			Debug.Log("Banner " + adUnitId + " loaded");
+			if (OnAdLoaded != null) {
+				OnAdLoaded(this, EventArgs.Empty);
+			}
 		}
 
 		public void Hide()

@@ -183,7 +183,10 @@ public class MenuTests
 	{
 		Fresh();
 		ShowAdmob first = null, second = null;
-		Engine.Build(() => first = Ads("a"));
+		Engine.Build(() => {
+			first = Ads("a");
+			Assert.Same(first, ShowAdmob.Instance);
+		});
 		Engine.Build(() => second = Ads("b"));
 		Engine.Step();
 		Assert.True(Alive(first));
@@ -200,10 +203,12 @@ public class MenuTests
 		first.ShowInterstitial2();
 		Assert.Equal(2, Shown());
 
+		first.hideBanner();
+		first.SetTopBanner();
 		first.showBanner();
 		first.hideBanner();
 		first.SetTopBanner();
-		Assert.Equal(new[] { "Banner banner-a loaded", "Banner banner-a hidden", "Banner banner-a destroyed", "Banner banner-a loaded" },
+		Assert.Equal(new[] { "Banner banner-a loaded", "Banner banner-a loaded", "Banner banner-a hidden", "Banner banner-a destroyed", "Banner banner-a loaded" },
 			Engine.Log.Where(l => l.StartsWith("Banner")));
 
 		Engine.RegisterScene(3, () => { });
