@@ -111,9 +111,9 @@ public class MoveBomPlayer : MonoBehaviour {
 				return;
 			}
 		} else {
-			// Only a step with no hit on this ray moves vacham from 1 to 2; a hit with some other
-			// tag does not.
-			if (vacham == 1) {
+			// Only a step in which neither centre ray meets anything moves vacham from 1 to 2; a hit
+			// with some other tag does not.
+			if (vacham == 1 && !Physics2D.Raycast (v2_left, Vector2.right, distanceDoc,layerTrigger)) {
 				vacham = vacham + 1;
 				print (EncryptManager.getInstance ().decode("BAAOCg4b") + vacham);
 			}

@@ -72,8 +72,14 @@ public class ProjectileTests
 	[Fact]
 	public void GrenadeExplodesOnItsSecondTouchOfTheGround()
 	{
-		MoveBomPlayer bom = null;
-		Compose(() => bom = Grenade(0, 1, 0.6f));
+		MoveBomPlayer bom = null, side = null;
+		Compose(() => {
+			bom = Grenade(0, 1, 0.6f);
+			// Held in the air against a wall, touched by the side ray alone.
+			side = Grenade(50, 2, 0);
+			side.GetComponent<Rigidbody2D>().isKinematic = true;
+			Box(Make("Wall", 50.2f, 2, GroundLayer, D("EAY=")), 0.2f, 1);
+		});
 		for (int i = 0; i < 100 && bom.vacham == 0; i++) {
 			Engine.Step();
 		}
@@ -84,6 +90,8 @@ public class ProjectileTests
 		Assert.Equal(2, bom.vacham);
 		Assert.Equal(1, Count("Boom(Clone)"));
 		Assert.True(Played("soundExpbigbom"));
+		Assert.True(Alive(side));
+		Assert.Equal(1, side.vacham);
 	}
 
 	[Fact]
