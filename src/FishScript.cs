@@ -60,6 +60,7 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 			else if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("BhQCDAg=")){
+				die=true;
 				_anim.SetTrigger(EncryptManager.getInstance().decode("FggI"));
 				// Disabling the collider stops other objects from hitting this fish during the one
 				// second it stays alive.
@@ -137,6 +138,7 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 			else if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("BhQCDAg=")){
+				die=true;
 				_anim.SetTrigger(EncryptManager.getInstance().decode("FggI"));
 				this.gameObject.GetComponent<BoxCollider2D>().enabled= false;
 				Destroy(this.gameObject,0.1f);
@@ -172,6 +174,7 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 			else if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("BhQCDAg=")){
+				die=true;
 				_anim.SetTrigger(EncryptManager.getInstance().decode("FggI"));
 				this.gameObject.GetComponent<BoxCollider2D>().enabled= false;
 				Destroy(this.gameObject,0.1f);

@@ -123,6 +123,8 @@ public class PauseAnimationScript : MonoBehaviour {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("HggDCg==")) {
 				GameCt.kclinh = true;
 				return;
+			} else {
+				GameCt.kclinh = false;
 			}
 		} else {
 			GameCt.kclinh = false;

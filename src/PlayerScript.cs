@@ -323,7 +323,7 @@ public class PlayerScript : MonoBehaviour
 		{
 			facingRight = !facingRight;
 			Vector3 theScale = transform.localScale;
-			theScale.x *= -1;
+			theScale.x = facingRight ? 1 : -1;
 			transform.localScale = theScale;
 		}
 	}
@@ -683,7 +683,7 @@ public class PlayerScript : MonoBehaviour
 				EditBox ();
 				hozizontal = 0;
 				// Setting localScale directly bypasses Flip, so facingRight can disagree with the
-				// sprite's facing until Flip next toggles it.
+				// sprite's facing until Flip next toggles it and sets the scale from facingRight.
 				transform.localScale = new Vector3(1,1,1);
 			}
 			

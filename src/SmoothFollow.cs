@@ -83,7 +83,7 @@ public class SmoothFollow : MonoBehaviour
 						// Past the end of the climb the camera settles 2 units above the end point
 						// and both climb flags are cleared, ending this section.
 						transform.position = Vector3.SmoothDamp (transform.position, new Vector3 (player.transform.position.x + 1f, GameCt.vitriketthuclen.y+2, transform.position.z), ref velocity, smoothTime);
-						tamcamy = GameCt.vitriketthuclen.y;
+						tamcamy = GameCt.vitriketthuclen.y+2;
 						GameCt.tangxy = false;
 						GameCt.kttangxy = false;
 					}
