@@ -52,12 +52,12 @@ public class HomeControl : MonoBehaviour {
 		coundSound++;
 		if (coundSound == 1) {
 			print (EncryptManager.getInstance ().decode ("AQ4YDAtWVRsSDAADEw=="));
-			PlayerPrefs.SetInt(GameCt.strSound,2);
+			PlayerPrefs.SetInt(GameCt.strSound,GameCt.SOUND_OFF);
 			imageSound.sprite = imageSoundOff;
 		} else if(coundSound == 2) {
 			print(EncryptManager.getInstance().decode ("AQ4YDAtWVBwADw4K"));
 			coundSound=0;
-			PlayerPrefs.SetInt(GameCt.strSound,1);
+			PlayerPrefs.SetInt(GameCt.strSound,GameCt.SOUND_ON);
 			imageSound.sprite = imageSoundOn;
 		}
 	}
@@ -68,7 +68,7 @@ public class HomeControl : MonoBehaviour {
 	private void SetSetting(){
 		int value = PlayerPrefs.GetInt (GameCt.strSound);
 		// An unset key reads as 0 and is treated like on, leaving the sprite as it is.
-		if (value == 2) {
+		if (value == GameCt.SOUND_OFF) {
 			coundSound = 1;
 			imageSound.sprite = imageSoundOff;
 		}

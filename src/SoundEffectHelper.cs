@@ -49,7 +49,7 @@ public class SoundEffectHelper : MonoBehaviour {
 	void Start(){
 		// Forced to 1 here, but Update reloads the saved setting on the next frame, so this lasts
 		// at most one frame.
-		stateSound = 1;
+		stateSound = GameCt.SOUND_ON;
 	}
 	void Update(){
 		// Reading the preference every frame picks up mute changes at once; a missing key reads as
@@ -58,181 +58,181 @@ public class SoundEffectHelper : MonoBehaviour {
 	}
 	public void MakesoundBackground()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundBackground);
 		}
 	}
 	public void MakesoundBomPlane()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundBomPlane);
 		}
 	}
 	public void MakesoundChangeGun()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundChangeGun);
 		}
 	}
 	public void Makesoundattackchao()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundattackchao);
 		}
 	}
 	public void Makesoundattackcoi()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundattackcoi);
 		}
 	}
 	public void Makesoundattackgunwall()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundattackgunwall);
 		}
 	}
 	public void MakesoundAttackgun()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundAttackgun);
 		}
 	}
 	public void Makesoundenemydie1()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundenemydie1);
 		}
 	}
 	public void Makesoundenemydie2()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundenemydie2);
 		}
 	}
 	public void Makesoundenemydie3()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundenemydie3);
 		}
 	}
 	public void Makesoundenemydie4()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundenemydie4);
 		}
 	}
 	public void MakesoundExpbom()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundExpbom);
 		}
 	}
 	public void MakesoundGameOver()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundGameOver);
 		}
 	}
 	public void MakeSoundItem()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (SoundItem);
 		}
 	}
 	public void MakeSoundMobie()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (SoundMobie);
 		}
 	}
 	public void MakesoundExpbigbom()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundExpbigbom);
 		}
 	}
 	public void MakesoundOlderman()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundOlderman);
 		}
 	}
 	public void MakesoundPlayerDie()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundPlayerDie);
 		}
 	}
 	public void MakesoundPlayerDie1()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundPlayerDie1);
 		}
 	}
 	public void MakesoundAttackGun1()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundAttackGun1);
 		}
 	}
 	public void MakesoundAttackaka()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundAttackaka);
 		}
 	}
 	public void MakesoundSong()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundSong);
 		}
 	}
 	public void MakesoundAttackCoi()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundAttackCoi);
 		}
 	}
 	public void MakesoundEnemyattack()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundEnemyattack);
 		}
 	}
 	public void MakesoundTankrun()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundTankrun);
 		}
 	}
 	public void MakesoundTankattack()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundTankattack);
 		}
 	}
 	public void MakesoundTankrun2()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundTankrun2);
 		}
 	}
 	public void MakesoundBossno()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundBossno);
 		}
 	}
 	public void MakesoundGackExp()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundGackExp);
 		}
 	}
 	public void Makesoundwater()
 	{
-		if (stateSound != 2) {
+		if (stateSound != GameCt.SOUND_OFF) {
 			MakeSound (soundwater);
 		}
 	}
