@@ -13,7 +13,7 @@ public class HomeControl : MonoBehaviour {
 	/// <summary>
 	/// Cycles 0→1→2→0: a value of 1 means sound is off, and 0 means it is on.
 	/// </summary>
-	private int coundSound;
+	private int countSound;
 	// Use this for initialization
 	void Start () {
 		GameThrive.Init (EncryptManager.getInstance().decode ("RlcMVw1CUBBMDAdYExxGUV1QQk4JFAdAUAtHVRNVDlILRQdD"), 
@@ -49,14 +49,14 @@ public class HomeControl : MonoBehaviour {
 	public void SetSound(){
 		// First press turns sound off and stores 2; second press turns it on, stores 1 and wraps
 		// the counter to 0.
-		coundSound++;
-		if (coundSound == 1) {
+		countSound++;
+		if (countSound == 1) {
 			print (EncryptManager.getInstance ().decode ("AQ4YDAtWVRsSDAADEw=="));
 			PlayerPrefs.SetInt(GameCt.strSound,GameCt.SOUND_OFF);
 			imageSound.sprite = imageSoundOff;
-		} else if(coundSound == 2) {
+		} else if(countSound == 2) {
 			print(EncryptManager.getInstance().decode ("AQ4YDAtWVBwADw4K"));
-			coundSound=0;
+			countSound=0;
 			PlayerPrefs.SetInt(GameCt.strSound,GameCt.SOUND_ON);
 			imageSound.sprite = imageSoundOn;
 		}
@@ -69,7 +69,7 @@ public class HomeControl : MonoBehaviour {
 		int value = PlayerPrefs.GetInt (GameCt.strSound);
 		// An unset key reads as 0 and is treated like on, leaving the sprite as it is.
 		if (value == GameCt.SOUND_OFF) {
-			coundSound = 1;
+			countSound = 1;
 			imageSound.sprite = imageSoundOff;
 		}
 	}
