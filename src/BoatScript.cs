@@ -20,7 +20,7 @@ public class BoatScript : MonoBehaviour
     {
         _anim = olderman.GetComponent<Animator>();
         // The rower's animation stays off until the player boards.
-        _anim.GetComponent<Animator>().enabled = false;
+        _anim.enabled = false;
 
     }
 
@@ -90,7 +90,7 @@ public class BoatScript : MonoBehaviour
         {
             // Parenting makes the player move with the boat; it is never unparented here.
             player.transform.SetParent(transform);
-            _anim.GetComponent<Animator>().enabled = true;
+            _anim.enabled = true;
 
 
             Vector3 movement = new Vector3(
@@ -102,7 +102,7 @@ public class BoatScript : MonoBehaviour
         }
         else
         {
-            _anim.GetComponent<Animator>().enabled = false;
+            _anim.enabled = false;
         }
         
     }

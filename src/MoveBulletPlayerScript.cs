@@ -17,7 +17,7 @@ public class MoveBulletPlayerScript : MonoBehaviour {
 		if( GameCt.huong==2 || GameCt.huong==6 || GameCt.huong==8){
 			// Flips the sprite so it faces the left-moving path.
 			gameObject.transform.localScale=new Vector3(-1,1,1);
-				direction = new Vector2(-1,0);;
+				direction = new Vector2(-1,0);
 		}
 		if (GameCt.huong == 3) {
 			direction = new Vector2(1,0);

@@ -126,7 +126,7 @@ public class OlderManScript : MonoBehaviour {
 		rayCast = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heath -= 1;
 				return;
 			} else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("EA4A")) {
@@ -144,7 +144,7 @@ public class OlderManScript : MonoBehaviour {
 		rayCast = Physics2D.Raycast(botleft, Vector2.up, distLeftToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heath -= 1;
 				return;
 			} else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("EA4A")) {
@@ -161,7 +161,7 @@ public class OlderManScript : MonoBehaviour {
 		rayCast = Physics2D.Raycast(topright, Vector2.left, distBotToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heath -= 1;
 				return;
 			} else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("EA4A")) {
@@ -178,7 +178,7 @@ public class OlderManScript : MonoBehaviour {
 		rayCast = Physics2D.Raycast(topright, Vector2.down, distLeftToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heath -= 1;
 				return;
 			} else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("EA4A")) {
@@ -297,7 +297,7 @@ public class OlderManScript : MonoBehaviour {
 			_animator.SetBool(EncryptManager.getInstance().decode("BgkCAxs="), true);
 			// Shrinks the collider to 0.4 by 0.17 and lowers it by 0.2 to match the exit pose.
 			gameObject.GetComponent<BoxCollider2D>().offset = new Vector2(0, -0.2f);
-			gameObject.GetComponent<BoxCollider2D>().size = new Vector2((float)0.4, (float)0.17);
+			gameObject.GetComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.17f);
 			// Called every step while thoat is set. Each call schedules a destruction 7 seconds
 			// away.
 			Destroy(gameObject, 7);

@@ -104,11 +104,11 @@ public class PauseAnimationScript : MonoBehaviour {
 		Vector2 right;
 		Vector2 left1;
 
-		right = new Vector2(transform.localPosition.x + (float)0.3, transform.localPosition.y - (float)0.2);
-		left1 = new Vector2(transform.localPosition.x - (float)0.3, transform.localPosition.y - (float)0.2);
+		right = new Vector2(transform.localPosition.x + 0.3f, transform.localPosition.y - 0.2f);
+		left1 = new Vector2(transform.localPosition.x - 0.3f, transform.localPosition.y - 0.2f);
 		float distLeftToRight1 = Vector2.Distance(left1, right);
-		rayCast1 = Physics2D.Raycast(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - (float)0.2), Vector2.right, distLeftToRight1, layerTrigger1);
-		Debug.DrawRay(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - (float)0.2), Vector2.right * distLeftToRight1, Color.yellow);
+		rayCast1 = Physics2D.Raycast(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - 0.2f), Vector2.right, distLeftToRight1, layerTrigger1);
+		Debug.DrawRay(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - 0.2f), Vector2.right * distLeftToRight1, Color.yellow);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("HggDCg==")) {
 				GameCt.kclinh = true;
@@ -117,8 +117,8 @@ public class PauseAnimationScript : MonoBehaviour {
 				GameCt.kclinh = false;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - (float)0.2), Vector2.left, distLeftToRight1, layerTrigger1);
-		Debug.DrawRay(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - (float)0.2), Vector2.left * distLeftToRight1, Color.yellow);
+		rayCast1 = Physics2D.Raycast(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - 0.2f), Vector2.left, distLeftToRight1, layerTrigger1);
+		Debug.DrawRay(new Vector2(gameObject.transform.position.x, gameObject.transform.position.y - 0.2f), Vector2.left * distLeftToRight1, Color.yellow);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("HggDCg==")) {
 				GameCt.kclinh = true;

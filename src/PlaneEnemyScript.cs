@@ -144,18 +144,18 @@ public class PlaneEnemyScript : MonoBehaviour {
 				_animator.SetTrigger(EncryptManager.getInstance().decode("Ew8JAwE="));
 				Instantiate(expbullet, rayCast.collider.gameObject.transform.position, Quaternion.identity);
 				SoundEffectHelper.Instance.Makesoundattackgunwall();
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heathenemy = heathenemy - 1;
 			} else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgADAwQX")) {
 				Instantiate(expbullet, rayCast.collider.gameObject.transform.position, Quaternion.identity);
 				SoundEffectHelper.Instance.Makesoundattackgunwall();
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heathenemy = heathenemy - 2;
 			}  else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgADAQAf")) {
 				_animator.SetTrigger(EncryptManager.getInstance().decode("Ew8JAwE="));
 				Instantiate(expbulletcoi, rayCast.collider.gameObject.transform.position, Quaternion.identity);
 				SoundEffectHelper.Instance.MakesoundExpbom();
-				Destroy(rayCast.collider.gameObject.gameObject);
+				Destroy(rayCast.collider.gameObject);
 				heathenemy = heathenemy - 10;
 			}	else if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("EA4A") && trungbom) {
 				_animator.SetTrigger(EncryptManager.getInstance().decode("Ew8JAwE="));

@@ -367,7 +367,7 @@ public class PlayerScript : MonoBehaviour
 		float distance = Vector2.Distance(raySource4, raySource3);
 		float distance1 = Vector2.Distance(raySource4, raySource2);
 		rayCast = Physics2D.Raycast(raySource, Vector2.right, distance, layerTrigger);
-		if ((bool)rayCast) {
+		if (rayCast) {
 			if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("GxUIDw4dUA==")){
 				// The first pickup of this kind sets the count to 200 and later ones add 200.
 				// Picking it up while holding the other weapon replaces that ammo instead of
@@ -442,7 +442,7 @@ public class PlayerScript : MonoBehaviour
 			}
 		}
 		rayCast = Physics2D.Raycast(raySource, Vector2.up, distance1, layerTrigger);
-		if ((bool)rayCast) {
+		if (rayCast) {
 			if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("GxUIDw4dUA==")){
 				if(aka == false){
 					GameCt.numbulletaka = 200;
@@ -509,7 +509,7 @@ public class PlayerScript : MonoBehaviour
 			}
 		}
 		rayCast = Physics2D.Raycast(raySource4, Vector2.left, distance, layerTrigger);
-		if ((bool)rayCast) {
+		if (rayCast) {
 			if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("GxUIDw4dUA==")){
 				if(aka == false){
 					GameCt.numbulletaka = 200;
@@ -572,7 +572,7 @@ public class PlayerScript : MonoBehaviour
 			}
 		}
 		rayCast = Physics2D.Raycast(raySource4, Vector2.down, distance1, layerTrigger);
-		if ((bool)rayCast) {
+		if (rayCast) {
 			if(rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("GxUIDw4dUA==")){
 				if(aka == false){
 					GameCt.numbulletaka = 200;
