@@ -58,10 +58,8 @@ public class BikeScript : MonoBehaviour {
         var bounds = box.bounds;
         Vector2 LeftUp = new Vector2(bounds.min.x, bounds.min.y);
         Vector2 RightUp = new Vector2(bounds.max.x, bounds.min.y);
-        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.max.y);
         Vector2 RightDown = new Vector2(bounds.max.x, bounds.max.y);
 
-        var height = Vector2.Distance(RightDown, LeftDown);
         var width = Vector2.Distance(RightDown, RightUp);
         
         // Only one ray, up the left side, so hits are detected on the bike's leading edge.

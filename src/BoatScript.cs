@@ -53,13 +53,11 @@ public class BoatScript : MonoBehaviour
         var box = GetComponent<BoxCollider2D>();
         var bounds = box.bounds;
         Vector2 LeftUp = new Vector2(bounds.min.x, bounds.min.y);
-        Vector2 RightUp = new Vector2(bounds.max.x, bounds.min.y);
         // The top ray is raised 0.2 above the box so it catches a player standing on the deck.
         Vector2 LeftDown = new Vector2(bounds.min.x, bounds.max.y + 0.2f);
         Vector2 RightDown = new Vector2(bounds.max.x, bounds.max.y + 0.2f);
 
         var height = Vector2.Distance(RightDown, LeftDown);
-        var width = Vector2.Distance(RightDown, RightUp);
         Debug.DrawRay(RightDown, Vector2.left * height, Color.red);
 
         rayCast = Physics2D.Raycast(RightDown, Vector2.left, height, layerTrigger);
@@ -116,7 +114,7 @@ public class BoatScript : MonoBehaviour
             SoundEffectHelper.Instance.Makesoundwater();
             isFire = false;
             // The 180 degree Y rotation flips the fish to face the other way.
-            GameObject fire2 = Instantiate(fish, posBullet.transform.position, Quaternion.Euler(new Vector3(0, 180, 0))) as GameObject;
+            Instantiate(fish, posBullet.transform.position, Quaternion.Euler(new Vector3(0, 180, 0)));
             demFish = demFish + 1;
         }
     }

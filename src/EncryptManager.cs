@@ -24,14 +24,12 @@ public class EncryptManager {
 	public string decode(string text) {
 		// Only the XOR step is inside the try block, so invalid Base64 throws here.
 		byte[] decodedBytes =Convert.FromBase64String(text);
-		string decoderText = xorMessage(Encoding.UTF8.GetString( decodedBytes));
-		return decoderText;
+		return xorMessage(Encoding.UTF8.GetString( decodedBytes));
 	}
 	
 	public string encode( string text) {
 		byte [] encodedBytes = Encoding.UTF8.GetBytes( xorMessage(text));
-		string encodedString =Convert.ToBase64String(encodedBytes);
-		return encodedString;
+		return Convert.ToBase64String(encodedBytes);
 	}
 
 
@@ -58,8 +56,6 @@ public class EncryptManager {
 					// The key repeats: with a key of 7 chars, message index 8 uses keys[1].
 					newmsgs[i] = (char)(mesgs[i] ^ keys[i % kl]);
 				}
-				mesgs = null;
-				keys = null;
 				return new string (newmsgs);
 		} catch(Exception){
 			return null;

@@ -59,7 +59,6 @@ public class GameScore : MonoBehaviour {
 		// Adds the given amount to the running total rather than setting it.
 		GameCt.score += score;
 		// Update the text
-		string message = string.Format(EncryptManager.getInstance ().decode ("CVFXUhI="), GameCt.score);
 		txtScore.text = EncryptManager.getInstance ().decode ("Ug==") + GameCt.score;
 		scoreText.text = EncryptManager.getInstance ().decode ("Ug==") + GameCt.score;
 	}
@@ -73,7 +72,6 @@ public class GameScore : MonoBehaviour {
 	public void UpdateHighTextUI(int high){
 		// Update the text
 		GameCt.high += high;
-		string message = string.Format(EncryptManager.getInstance ().decode ("CVFXUhI="), GameCt.high);
 		txtHigh.text = EncryptManager.getInstance ().decode ("Ug==") + GameCt.high;
 	}
 	//check hight score setting to screen (end game screen)
@@ -90,13 +88,11 @@ public class GameScore : MonoBehaviour {
 	public void ResetScore(){
 		GameCt.score = 0;
 		// Update the text
-		string message = string.Format(EncryptManager.getInstance ().decode ("CVFXUhI="), GameCt.score);
 		txtScore.text = EncryptManager.getInstance ().decode ("UkE=") + GameCt.score;
 	}
 	public void ResetHigh(){
 		GameCt.high = 0;
 		// Update the text
-		string message = string.Format(EncryptManager.getInstance ().decode ("CVFXUhI="), GameCt.high);
 		txtHigh.text = EncryptManager.getInstance ().decode ("UkE=") + GameCt.high;
 	}
 	//total score

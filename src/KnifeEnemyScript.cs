@@ -17,7 +17,6 @@ public class KnifeEnemyScript : MonoBehaviour {
 	void Update () {
 	}
 	public void CheckKnife(){
-		Bounds bounds = this.GetComponent<BoxCollider2D>().bounds;
 		// The ray starts 2 units above the pivot and reaches only 0.5 units to the left.
 		Vector3 vtTop = new Vector3 (this.transform.position.x, this.transform.position.y+2, this.transform.position.z);
 		rayCast = Physics2D.Raycast (vtTop, Vector2.left, valueCheck ,layerTrigger);

@@ -116,13 +116,10 @@ public class PlaneEnemyScript : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// One horizontal ray across the vertical middle of the collider, spanning its width. bot and
-	/// top equal left and right, so distLeftToRight is the width.
+	/// One horizontal ray across the vertical middle of the collider, spanning its width.
 	/// </summary>
 	void CheckLife() {
 		Vector2 left;
-		Vector2 bot;
-		Vector2 top;
 		Vector2 right;
 		//bounds
 		Bounds bounds = GetComponent<BoxCollider2D>().bounds;
@@ -130,11 +127,7 @@ public class PlaneEnemyScript : MonoBehaviour {
 		left = new Vector2(bounds.min.x, (bounds.min.y + bounds.max.y) / 2);
 		right = new Vector2(bounds.max.x, (bounds.min.y + bounds.max.y) / 2);
 
-		bot = new Vector2(bounds.min.x, (bounds.min.y + bounds.max.y) / 2);
-		top = new Vector2(bounds.max.x, (bounds.min.y + bounds.max.y) / 2);
-
-		float distLeftToRight = Vector2.Distance(top, bot);
-		float distBotToLeft = Vector2.Distance(top, right);
+		float distLeftToRight = Vector2.Distance(right, left);
 
 
 		rayCast = Physics2D.Raycast(left, Vector2.right, distLeftToRight, layerTrigger);
@@ -193,17 +186,14 @@ public class PlaneEnemyScript : MonoBehaviour {
 	void CheckBg() {
 		//check duoi
 		Vector2 botleft;
-		Vector2 botright;
 		Vector2 topleft;
 		Vector2 topright;
 		Bounds bounds = GetComponent<BoxCollider2D>().bounds;
 
 		botleft = new Vector2(bounds.min.x, bounds.min.y);
-		botright = new Vector2(bounds.max.x, bounds.min.y);
 		topleft = new Vector2(bounds.min.x, bounds.max.y);
 		topright = new Vector2(bounds.max.x, bounds.max.y);
 		float distBotToRight = Vector2.Distance(topright, topleft);
-		float distLeftToRight = Vector2.Distance(topright, botright);
 		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger1);
 		Debug.DrawRay(botleft, Vector2.right * distBotToRight, Color.yellow);
 		if (rayCast1) {

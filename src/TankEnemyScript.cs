@@ -142,9 +142,7 @@ public class TankEnemyScript : MonoBehaviour
 		// reach the box.
 		Vector2 p1 = new Vector2(b.min.x-0.1f, b.min.y);
 		Vector2 p2 = new Vector2(b.max.x, b.min.y);
-		Vector2 p3 = new Vector2(b.min.x-0.1f, b.max.y);
 		Vector2 p4 = new Vector2(b.max.x, b.max.y);
-		float distance = Vector2.Distance(p4, p3);
 		float distance2 = Vector2.Distance(p4, p2);
 		rayCast = Physics2D.Raycast(p1, Vector2.up,
 		                                       distance2, layerTrigger);

@@ -160,9 +160,7 @@ public class TreeEnemyScript : MonoBehaviour
 		Bounds b = this.GetComponent<BoxCollider2D>().bounds;
 		Vector2 p1 = new Vector2(b.min.x, b.min.y);
 		Vector2 p2 = new Vector2(b.max.x, b.min.y);
-		Vector2 p3 = new Vector2(b.min.x, b.max.y);
 		Vector2 p4 = new Vector2(b.max.x, b.max.y);
-		float distance = Vector2.Distance(p4, p3);
 		float distance2 = Vector2.Distance(p4, p2);
 		rayCast = Physics2D.Raycast(p1, Vector2.up,
 		                                       distance2, layerTrigger);
