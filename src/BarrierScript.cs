@@ -64,20 +64,17 @@ public class BarrierScript : MonoBehaviour
     {
         var box = GetComponent<BoxCollider2D>();
         var bounds = box.bounds;
-        // The names do not match the geometry: min.y is the bottom in world space, so "Up" points
-        // lie on the bottom edge and "Down" points on the top.
-        Vector2 LeftUp = new Vector2(bounds.min.x, bounds.min.y);
-        Vector2 RightUp = new Vector2(bounds.max.x, bounds.min.y);
-        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.max.y);
-        Vector2 RightDown = new Vector2(bounds.max.x, bounds.max.y);
+        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.min.y);
+        Vector2 RightDown = new Vector2(bounds.max.x, bounds.min.y);
+        Vector2 LeftUp = new Vector2(bounds.min.x, bounds.max.y);
+        Vector2 RightUp = new Vector2(bounds.max.x, bounds.max.y);
 
-        // height is the top edge length (box width) and width is the right edge length (box
-        // height); each ray below uses whichever matches its edge.
-        var height = Vector2.Distance(RightDown, LeftDown);
-        var width = Vector2.Distance(RightDown, RightUp);
+        // Each ray below uses the length of the edge it runs along.
+        var width = Vector2.Distance(RightUp, LeftUp);
+        var height = Vector2.Distance(RightUp, RightDown);
 
         // Ray up the left side from the bottom-left corner, length equal to the box height.
-        rayCast = Physics2D.Raycast(LeftUp, Vector2.up, width, layerTrigger);
+        rayCast = Physics2D.Raycast(LeftDown, Vector2.up, height, layerTrigger);
         if (rayCast)
         {
 
@@ -122,7 +119,7 @@ public class BarrierScript : MonoBehaviour
             }
         }
         // Ray left along the top edge from the top-right corner.
-        rayCast = Physics2D.Raycast(RightDown, Vector2.left, height, layerTrigger);
+        rayCast = Physics2D.Raycast(RightUp, Vector2.left, width, layerTrigger);
         if (rayCast)
         {
             if (rayCast.collider.gameObject.tag == "Fire")
@@ -160,7 +157,7 @@ public class BarrierScript : MonoBehaviour
             }
         }
         // Ray down the right side from the top-right corner.
-        rayCast = Physics2D.Raycast(RightDown, Vector2.down, width, layerTrigger);
+        rayCast = Physics2D.Raycast(RightUp, Vector2.down, height, layerTrigger);
         if (rayCast)
         {
             if (rayCast.collider.gameObject.tag == "Fire")

@@ -56,14 +56,14 @@ public class BikeScript : MonoBehaviour {
     {
         var box = GetComponent<BoxCollider2D>();
         var bounds = box.bounds;
-        Vector2 LeftUp = new Vector2(bounds.min.x, bounds.min.y);
-        Vector2 RightUp = new Vector2(bounds.max.x, bounds.min.y);
-        Vector2 RightDown = new Vector2(bounds.max.x, bounds.max.y);
+        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.min.y);
+        Vector2 RightDown = new Vector2(bounds.max.x, bounds.min.y);
+        Vector2 RightUp = new Vector2(bounds.max.x, bounds.max.y);
 
-        var width = Vector2.Distance(RightDown, RightUp);
+        var height = Vector2.Distance(RightUp, RightDown);
         
         // Only one ray, up the left side, so hits are detected on the bike's leading edge.
-        rayCast = Physics2D.Raycast(LeftUp, Vector2.up, width, layerTrigger);
+        rayCast = Physics2D.Raycast(LeftDown, Vector2.up, height, layerTrigger);
         if (rayCast)
         {
             // vacham makes player damage apply once; shots leave it alone, so a shot bike still
@@ -102,7 +102,7 @@ public class BikeScript : MonoBehaviour {
 
             }
         }
-        Debug.DrawRay(LeftUp, Vector2.up * width, Color.red);
+        Debug.DrawRay(LeftDown, Vector2.up * height, Color.red);
     }
     void CheckHEathEnemy()
     {

@@ -52,15 +52,15 @@ public class BoatScript : MonoBehaviour
     {
         var box = GetComponent<BoxCollider2D>();
         var bounds = box.bounds;
-        Vector2 LeftUp = new Vector2(bounds.min.x, bounds.min.y);
+        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.min.y);
         // The top ray is raised 0.2 above the box so it catches a player standing on the deck.
-        Vector2 LeftDown = new Vector2(bounds.min.x, bounds.max.y + 0.2f);
-        Vector2 RightDown = new Vector2(bounds.max.x, bounds.max.y + 0.2f);
+        Vector2 LeftUp = new Vector2(bounds.min.x, bounds.max.y + 0.2f);
+        Vector2 RightUp = new Vector2(bounds.max.x, bounds.max.y + 0.2f);
 
-        var height = Vector2.Distance(RightDown, LeftDown);
-        Debug.DrawRay(RightDown, Vector2.left * height, Color.red);
+        var width = Vector2.Distance(RightUp, LeftUp);
+        Debug.DrawRay(RightUp, Vector2.left * width, Color.red);
 
-        rayCast = Physics2D.Raycast(RightDown, Vector2.left, height, layerTrigger);
+        rayCast = Physics2D.Raycast(RightUp, Vector2.left, width, layerTrigger);
         if (rayCast)
         {
             if (rayCast.collider.gameObject.tag == "Player")

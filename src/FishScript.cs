@@ -26,20 +26,19 @@ public class FishScript : MonoBehaviour {
 		}
 	}
 	void CheckWater(){
-		// The four corners are built from the collider bounds; despite the names, vtTop is the
-		// bottom-left corner and vtBot the top-right.
+		// The four corners are built from the collider bounds.
 		Bounds bounds = this.gameObject.GetComponent<BoxCollider2D>().bounds;
-		Vector2 vtTop = new Vector2 (bounds.min.x, bounds.min.y);
-		Vector2 vtRight = new Vector2 (bounds.max.x, bounds.min.y);
-		Vector2 vtLeft = new Vector2(bounds.min.x, bounds.max.y);
-		Vector2 vtBot = new Vector2(bounds.max.x, bounds.max.y);
+		Vector2 vtBottomLeft = new Vector2 (bounds.min.x, bounds.min.y);
+		Vector2 vtBottomRight = new Vector2 (bounds.max.x, bounds.min.y);
+		Vector2 vtTopLeft = new Vector2(bounds.min.x, bounds.max.y);
+		Vector2 vtTopRight = new Vector2(bounds.max.x, bounds.max.y);
 		// Width of the box, used as the length of the horizontal rays.
-		float valueCheck = Vector2.Distance (vtBot, vtLeft);
+		float width = Vector2.Distance (vtTopRight, vtTopLeft);
 		// Height of the box, used as the length of the vertical rays.
-		float valueChecky = Vector2.Distance (vtBot, vtRight);
+		float height = Vector2.Distance (vtTopRight, vtBottomRight);
 		// Probes run in a fixed order (right, up, left, down) and the first matching tag returns,
 		// so at most one reaction happens per frame.
-		rayCast = Physics2D.Raycast (vtTop, Vector2.right, valueCheck ,layerTrigger);
+		rayCast = Physics2D.Raycast (vtBottomLeft, Vector2.right, width ,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("BQAZBx0=") && die == false) {
 				// Spawns the water prefab at the fish position before removing the fish at once,
@@ -85,7 +84,7 @@ public class FishScript : MonoBehaviour {
 		}
 		// Same checks as the first probe, cast upward along the left edge; only the delays and the
 		// damage differ.
-		rayCast = Physics2D.Raycast (vtTop, Vector2.up, valueChecky,layerTrigger);
+		rayCast = Physics2D.Raycast (vtBottomLeft, Vector2.up, height,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("BQAZBx0=") && die == false) {
 				Instantiate(water,this.gameObject.transform.position,Quaternion.identity);
@@ -123,7 +122,7 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast (vtBot, Vector2.left, valueCheck ,layerTrigger);
+		rayCast = Physics2D.Raycast (vtTopRight, Vector2.left, width ,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("BQAZBx0=") && die == false) {
 				Instantiate(water,this.gameObject.transform.position,Quaternion.identity);
@@ -159,7 +158,7 @@ public class FishScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast (vtBot, Vector2.down, valueChecky,layerTrigger);
+		rayCast = Physics2D.Raycast (vtTopRight, Vector2.down, height,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("BQAZBx0=") && die == false) {
 				Instantiate(water,this.gameObject.transform.position,Quaternion.identity);

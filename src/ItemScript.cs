@@ -8,7 +8,7 @@ public class ItemScript : MonoBehaviour {
 	public LayerMask layerTrigger;
 	RaycastHit2D rayCast;
 	/// <summary>
-	/// This field is never read; CheckPlayer declares a local with the same name.
+	/// This field is never read.
 	/// </summary>
 	float valueCheck = 0.1f;
 	
@@ -24,13 +24,13 @@ public class ItemScript : MonoBehaviour {
 	}
 	void CheckPlayer(){
 		Bounds bounds = this.GetComponent<BoxCollider2D>().bounds;
-		Vector2 vtTop = new Vector2 (bounds.min.x, bounds.min.y);
-		Vector2 vtRight = new Vector2 (bounds.max.x, bounds.min.y);
-		Vector2 vtLeft = new Vector2(bounds.min.x, bounds.max.y);
-		Vector2 vtBot = new Vector2(bounds.max.x, bounds.max.y);
-		float valueCheck = Vector2.Distance (vtBot, vtLeft);
-		float valueChecky = Vector2.Distance (vtBot, vtRight);
-		rayCast = Physics2D.Raycast (vtTop, Vector2.right, valueCheck ,layerTrigger);
+		Vector2 vtBottomLeft = new Vector2 (bounds.min.x, bounds.min.y);
+		Vector2 vtBottomRight = new Vector2 (bounds.max.x, bounds.min.y);
+		Vector2 vtTopLeft = new Vector2(bounds.min.x, bounds.max.y);
+		Vector2 vtTopRight = new Vector2(bounds.max.x, bounds.max.y);
+		float width = Vector2.Distance (vtTopRight, vtTopLeft);
+		float height = Vector2.Distance (vtTopRight, vtBottomRight);
+		rayCast = Physics2D.Raycast (vtBottomLeft, Vector2.right, width ,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("Ig0MGwoE")) {
 				SoundEffectHelper.Instance.MakeSoundItem();
@@ -40,7 +40,7 @@ public class ItemScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast (vtTop, Vector2.up, valueChecky,layerTrigger);
+		rayCast = Physics2D.Raycast (vtBottomLeft, Vector2.up, height,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("Ig0MGwoE")) {
 				SoundEffectHelper.Instance.MakeSoundItem();
@@ -49,7 +49,7 @@ public class ItemScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast (vtBot, Vector2.left, valueCheck ,layerTrigger);
+		rayCast = Physics2D.Raycast (vtTopRight, Vector2.left, width ,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("Ig0MGwoE")) {
 				SoundEffectHelper.Instance.MakeSoundItem();
@@ -58,7 +58,7 @@ public class ItemScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast (vtBot, Vector2.down, valueChecky,layerTrigger);
+		rayCast = Physics2D.Raycast (vtTopRight, Vector2.down, height,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode ("Ig0MGwoE")) {
 				SoundEffectHelper.Instance.MakeSoundItem();
