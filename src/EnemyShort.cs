@@ -337,18 +337,16 @@ public class EnemyShort : MonoBehaviour {
 	{
 		
 		Bounds bounds = GetComponent<BoxCollider2D>().bounds;
-		// Despite the names, these points take min.y, which is the lower edge in Unity's y-up
-		// space.
-		Vector2 topLeftCorner     = new Vector2(bounds.min.x, bounds.min.y); 
-		Vector2 topRightCorner    = new Vector2(bounds.max.x, bounds.min.y);
-		Vector2 lowerLeftCorner = new Vector2(bounds.min.x, bounds.max.y); 
-		Vector2 lowerRightCorner = new Vector2(bounds.max.x, bounds.max.y); 
+		Vector2 lowerLeftCorner     = new Vector2(bounds.min.x, bounds.min.y); 
+		Vector2 lowerRightCorner    = new Vector2(bounds.max.x, bounds.min.y);
+		Vector2 topLeftCorner = new Vector2(bounds.min.x, bounds.max.y); 
+		Vector2 topRightCorner = new Vector2(bounds.max.x, bounds.max.y); 
 		
 		
-		float LefttoRight = Vector2.Distance(lowerRightCorner, lowerLeftCorner);
-		float LowertoTop = Vector2.Distance(lowerRightCorner, topRightCorner);
+		float LefttoRight = Vector2.Distance(topRightCorner, topLeftCorner);
+		float LowertoTop = Vector2.Distance(topRightCorner, lowerRightCorner);
 		
-		rayCast = Physics2D.Raycast(topLeftCorner, Vector2.right, LefttoRight, layerTrigger);
+		rayCast = Physics2D.Raycast(lowerLeftCorner, Vector2.right, LefttoRight, layerTrigger);
 		if(rayCast)
 		{
 			
@@ -390,7 +388,7 @@ public class EnemyShort : MonoBehaviour {
 		}
 		
 		
-		rayCast = Physics2D.Raycast(topLeftCorner, Vector2.up, LowertoTop, layerTrigger);
+		rayCast = Physics2D.Raycast(lowerLeftCorner, Vector2.up, LowertoTop, layerTrigger);
 		if(rayCast)
 		{
 			if(rayCast.collider.gameObject.tag ==EncryptManager.getInstance().decode("FgAD"))
@@ -428,7 +426,7 @@ public class EnemyShort : MonoBehaviour {
 		}
 		
 		
-		rayCast = Physics2D.Raycast(lowerRightCorner, Vector2.left, LefttoRight, layerTrigger);
+		rayCast = Physics2D.Raycast(topRightCorner, Vector2.left, LefttoRight, layerTrigger);
 		if(rayCast)
 		{
 			if(rayCast.collider.gameObject.tag ==EncryptManager.getInstance().decode("FgAD"))
@@ -466,7 +464,7 @@ public class EnemyShort : MonoBehaviour {
 		}
 		
 		
-		rayCast = Physics2D.Raycast(lowerRightCorner, Vector2.down, LowertoTop, layerTrigger);
+		rayCast = Physics2D.Raycast(topRightCorner, Vector2.down, LowertoTop, layerTrigger);
 		if(rayCast)
 		{
 			if(rayCast.collider.gameObject.tag ==EncryptManager.getInstance().decode("FgAD"))

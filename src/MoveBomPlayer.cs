@@ -40,29 +40,29 @@ public class MoveBomPlayer : MonoBehaviour {
 	void CheckBg(){
 		Bounds boxCollider = GetComponent<BoxCollider2D>().bounds;
 
-		Vector2 v2_topLeft = new Vector2(boxCollider.min.x, boxCollider.min.y);
-		Vector2 v2_topRight = new Vector2(boxCollider.max.x, boxCollider.min.y);
+		Vector2 v2_bottomLeft = new Vector2(boxCollider.min.x, boxCollider.min.y);
+		Vector2 v2_bottomRight = new Vector2(boxCollider.max.x, boxCollider.min.y);
 		// Starts valueCheck (0.1) beyond the top edge so the ray also crosses the bomb's own
 		// height; a 1×1 box gives a ray length of 1.2.
-		Vector2 v2_down = new Vector2((boxCollider.min.x+boxCollider.max.x)/2,boxCollider.max.y+valueCheck);
-		Vector2 v2_up = new Vector2((boxCollider.min.x+boxCollider.max.x)/2,boxCollider.min.y-valueCheck);
+		Vector2 v2_up = new Vector2((boxCollider.min.x+boxCollider.max.x)/2,boxCollider.max.y+valueCheck);
+		Vector2 v2_down = new Vector2((boxCollider.min.x+boxCollider.max.x)/2,boxCollider.min.y-valueCheck);
 		// Starts 0.1 left of the box and spans the full width plus 0.2, so touching contacts on
 		// either side are caught.
 		Vector2 v2_left = new Vector2(boxCollider.min.x-valueCheck,(boxCollider.min.y+boxCollider.max.y)/2);
 		Vector2 v2_right = new Vector2(boxCollider.max.x+valueCheck,(boxCollider.min.y+boxCollider.max.y)/2);
-		Vector2 v2_bottomLeft = new Vector2(boxCollider.min.x, boxCollider.max.y);
-		Vector2 v2_bottomRight = new Vector2(boxCollider.max.x, boxCollider.max.y);
+		Vector2 v2_topLeft = new Vector2(boxCollider.min.x, boxCollider.max.y);
+		Vector2 v2_topRight = new Vector2(boxCollider.max.x, boxCollider.max.y);
 
 		// Distances are computed once from the current bounds, so the rays scale with the collider
 		// size.
-		float distanceNgang = Vector2.Distance(v2_down, v2_up);
-		float distanceDoc = Vector2.Distance(v2_left, v2_right);
-		float distanceDoc1 = Vector2.Distance(v2_bottomRight, v2_bottomLeft);
-		float distanceNgang1 = Vector2.Distance(v2_bottomRight, v2_topRight);
+		float distanceDoc = Vector2.Distance(v2_up, v2_down);
+		float distanceNgang = Vector2.Distance(v2_left, v2_right);
+		float distanceNgang1 = Vector2.Distance(v2_topRight, v2_topLeft);
+		float distanceDoc1 = Vector2.Distance(v2_topRight, v2_bottomRight);
 
 		// The layerTrigger mask limits what this ray and all later rays can hit.
-		rayCast = Physics2D.Raycast (v2_down, Vector2.down, distanceNgang,layerTrigger);
-		Debug.DrawRay (v2_down, Vector2.down*distanceNgang, Color.yellow);
+		rayCast = Physics2D.Raycast (v2_up, Vector2.down, distanceDoc,layerTrigger);
+		Debug.DrawRay (v2_up, Vector2.down*distanceDoc, Color.yellow);
 		if (rayCast) {
 			// vacham counts contact phases with this tag: 0 on the first touch becomes 1, leaving
 			// contact turns 1 into 2, and touching again while at 2 explodes.
@@ -113,15 +113,15 @@ public class MoveBomPlayer : MonoBehaviour {
 		} else {
 			// Only a step in which neither centre ray meets anything moves vacham from 1 to 2; a hit
 			// with some other tag does not.
-			if (vacham == 1 && !Physics2D.Raycast (v2_left, Vector2.right, distanceDoc,layerTrigger)) {
+			if (vacham == 1 && !Physics2D.Raycast (v2_left, Vector2.right, distanceNgang,layerTrigger)) {
 				vacham = vacham + 1;
 				print (EncryptManager.getInstance ().decode("BAAOCg4b") + vacham);
 			}
 		}
-		rayCast = Physics2D.Raycast (v2_left, Vector2.right, distanceDoc,layerTrigger);
+		rayCast = Physics2D.Raycast (v2_left, Vector2.right, distanceNgang,layerTrigger);
 		// The drawn line points down although the ray is cast to the right; it is only a debug
 		// aid.
-		Debug.DrawRay (v2_left, Vector2.down*distanceDoc, Color.yellow);
+		Debug.DrawRay (v2_left, Vector2.down*distanceNgang, Color.yellow);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode("EAY=")) {
 				if (vacham == 0) {
@@ -169,8 +169,8 @@ public class MoveBomPlayer : MonoBehaviour {
 			}
 		}
 		// The edge rays below skip the counted tag, so only the two centre rays advance vacham.
-		rayCast = Physics2D.Raycast (v2_topLeft, Vector2.right, distanceDoc1,layerTrigger);
-		Debug.DrawRay (v2_topLeft, Vector2.right*distanceDoc1, Color.yellow);
+		rayCast = Physics2D.Raycast (v2_bottomLeft, Vector2.right, distanceNgang1,layerTrigger);
+		Debug.DrawRay (v2_bottomLeft, Vector2.right*distanceNgang1, Color.yellow);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode("BgADCQ==")) {
 				Instantiate (exp_bom, gameObject.transform.position, Quaternion.identity);
@@ -201,8 +201,8 @@ public class MoveBomPlayer : MonoBehaviour {
 			}
 		}
 
-		rayCast = Physics2D.Raycast (v2_topLeft, Vector2.up, distanceNgang1,layerTrigger);
-		Debug.DrawRay (v2_topLeft, Vector2.up*distanceNgang1, Color.yellow);
+		rayCast = Physics2D.Raycast (v2_bottomLeft, Vector2.up, distanceDoc1,layerTrigger);
+		Debug.DrawRay (v2_bottomLeft, Vector2.up*distanceDoc1, Color.yellow);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode("BgADCQ==")) {
 				Instantiate (exp_bom, gameObject.transform.position, Quaternion.identity);
@@ -233,8 +233,8 @@ public class MoveBomPlayer : MonoBehaviour {
 			}
 		}
 
-		rayCast = Physics2D.Raycast (v2_bottomRight, Vector2.left, distanceDoc1,layerTrigger);
-		Debug.DrawRay (v2_bottomRight, Vector2.left*distanceDoc1, Color.yellow);
+		rayCast = Physics2D.Raycast (v2_topRight, Vector2.left, distanceNgang1,layerTrigger);
+		Debug.DrawRay (v2_topRight, Vector2.left*distanceNgang1, Color.yellow);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode("BgADCQ==")) {
 				Instantiate (exp_bom, gameObject.transform.position, Quaternion.identity);
@@ -266,7 +266,7 @@ public class MoveBomPlayer : MonoBehaviour {
 		}
 
 		// Unlike the other rays, this one is not drawn in the debug view.
-		rayCast = Physics2D.Raycast (v2_bottomRight, Vector2.down, distanceNgang1,layerTrigger);
+		rayCast = Physics2D.Raycast (v2_topRight, Vector2.down, distanceDoc1,layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance ().decode("BgADCQ==")) {
 				Instantiate (exp_bom, gameObject.transform.position, Quaternion.identity);

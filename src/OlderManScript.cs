@@ -119,11 +119,10 @@ public class OlderManScript : MonoBehaviour {
 		topleft = new Vector2(bounds.min.x, bounds.max.y);
 		topright = new Vector2(bounds.max.x, bounds.max.y);
 
-		// The names are swapped: the first value is the width (top edge) and the second is the
-		// height (right edge). Each ray uses the length of the edge it runs along.
-		float distBotToRight = Vector2.Distance(topright, topleft);
-		float distLeftToRight = Vector2.Distance(topright, botright);
-		rayCast = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger);
+		// Each ray uses the length of the edge it runs along.
+		float distLeftToRight = Vector2.Distance(topright, topleft);
+		float distBotToTop = Vector2.Distance(topright, botright);
+		rayCast = Physics2D.Raycast(botleft, Vector2.right, distLeftToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
 				Destroy(rayCast.collider.gameObject);
@@ -141,7 +140,7 @@ public class OlderManScript : MonoBehaviour {
 			}
 
 		}
-		rayCast = Physics2D.Raycast(botleft, Vector2.up, distLeftToRight, layerTrigger);
+		rayCast = Physics2D.Raycast(botleft, Vector2.up, distBotToTop, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
 				Destroy(rayCast.collider.gameObject);
@@ -158,7 +157,7 @@ public class OlderManScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast(topright, Vector2.left, distBotToRight, layerTrigger);
+		rayCast = Physics2D.Raycast(topright, Vector2.left, distLeftToRight, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
 				Destroy(rayCast.collider.gameObject);
@@ -175,7 +174,7 @@ public class OlderManScript : MonoBehaviour {
 				return;
 			}
 		}
-		rayCast = Physics2D.Raycast(topright, Vector2.down, distLeftToRight, layerTrigger);
+		rayCast = Physics2D.Raycast(topright, Vector2.down, distBotToTop, layerTrigger);
 		if (rayCast) {
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD")) {
 				Destroy(rayCast.collider.gameObject);
@@ -317,31 +316,31 @@ public class OlderManScript : MonoBehaviour {
 		topleft = new Vector2(bounds.min.x, bounds.max.y);
 		topright = new Vector2(bounds.max.x, bounds.max.y);
 
-		float distBotToRight = Vector2.Distance(topright, topleft);
-		float distLeftToRight = Vector2.Distance(topright, botright);
+		float distLeftToRight = Vector2.Distance(topright, topleft);
+		float distBotToTop = Vector2.Distance(topright, botright);
 
-		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger1);
+		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distLeftToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(botleft, Vector2.up, distLeftToRight, layerTrigger1);
+		rayCast1 = Physics2D.Raycast(botleft, Vector2.up, distBotToTop, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(topright, Vector2.left, distBotToRight, layerTrigger1);
+		rayCast1 = Physics2D.Raycast(topright, Vector2.left, distLeftToRight, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;
 				return;
 			}
 		}
-		rayCast1 = Physics2D.Raycast(topright, Vector2.down, distLeftToRight, layerTrigger1);
+		rayCast1 = Physics2D.Raycast(topright, Vector2.down, distBotToTop, layerTrigger1);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("Ig0MGwoE")) {
 				thoat = true;

@@ -193,9 +193,9 @@ public class PlaneEnemyScript : MonoBehaviour {
 		botleft = new Vector2(bounds.min.x, bounds.min.y);
 		topleft = new Vector2(bounds.min.x, bounds.max.y);
 		topright = new Vector2(bounds.max.x, bounds.max.y);
-		float distBotToRight = Vector2.Distance(topright, topleft);
-		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distBotToRight, layerTrigger1);
-		Debug.DrawRay(botleft, Vector2.right * distBotToRight, Color.yellow);
+		float distLeftToRight = Vector2.Distance(topright, topleft);
+		rayCast1 = Physics2D.Raycast(botleft, Vector2.right, distLeftToRight, layerTrigger1);
+		Debug.DrawRay(botleft, Vector2.right * distLeftToRight, Color.yellow);
 		if (rayCast1) {
 			if (rayCast1.collider.gameObject.tag == EncryptManager.getInstance().decode("EAY=")) {
 				Instantiate(planeno, gameObject.transform.position, Quaternion.identity);

@@ -140,13 +140,13 @@ public class TankEnemyScript : MonoBehaviour
 		Bounds b = this.GetComponent<BoxCollider2D>().bounds;
 		// The left edge is pushed 0.1 out so the left ray catches projectiles just before they
 		// reach the box.
-		Vector2 p1 = new Vector2(b.min.x-0.1f, b.min.y);
-		Vector2 p2 = new Vector2(b.max.x, b.min.y);
-		Vector2 p4 = new Vector2(b.max.x, b.max.y);
-		float distance2 = Vector2.Distance(p4, p2);
-		rayCast = Physics2D.Raycast(p1, Vector2.up,
-		                                       distance2, layerTrigger);
-		Debug.DrawRay(p1, Vector2.up * distance2, Color.yellow);
+		Vector2 bottomLeft = new Vector2(b.min.x-0.1f, b.min.y);
+		Vector2 bottomRight = new Vector2(b.max.x, b.min.y);
+		Vector2 topRight = new Vector2(b.max.x, b.max.y);
+		float height = Vector2.Distance(topRight, bottomRight);
+		rayCast = Physics2D.Raycast(bottomLeft, Vector2.up,
+		                                       height, layerTrigger);
+		Debug.DrawRay(bottomLeft, Vector2.up * height, Color.yellow);
 		if (rayCast) 
 		{
 			if (rayCast.collider.gameObject.tag == EncryptManager.getInstance().decode("FgAD"))
@@ -179,10 +179,10 @@ public class TankEnemyScript : MonoBehaviour
 			trungbom = true;
 		}
 
-		rayCast = Physics2D.Raycast(p2, Vector2.up,
-		                                       distance2, layerTrigger);
+		rayCast = Physics2D.Raycast(bottomRight, Vector2.up,
+		                                       height, layerTrigger);
 
-		Debug.DrawRay(p2, Vector2.up * distance2, Color.yellow);
+		Debug.DrawRay(bottomRight, Vector2.up * height, Color.yellow);
 
 		if (rayCast) 
 		{

@@ -158,13 +158,13 @@ public class TreeEnemyScript : MonoBehaviour
 	void CheckLife()
 	{
 		Bounds b = this.GetComponent<BoxCollider2D>().bounds;
-		Vector2 p1 = new Vector2(b.min.x, b.min.y);
-		Vector2 p2 = new Vector2(b.max.x, b.min.y);
-		Vector2 p4 = new Vector2(b.max.x, b.max.y);
-		float distance2 = Vector2.Distance(p4, p2);
-		rayCast = Physics2D.Raycast(p1, Vector2.up,
-		                                       distance2, layerTrigger);
-		Debug.DrawRay(p1, Vector2.up * distance2, Color.yellow);
+		Vector2 bottomLeft = new Vector2(b.min.x, b.min.y);
+		Vector2 bottomRight = new Vector2(b.max.x, b.min.y);
+		Vector2 topRight = new Vector2(b.max.x, b.max.y);
+		float height = Vector2.Distance(topRight, bottomRight);
+		rayCast = Physics2D.Raycast(bottomLeft, Vector2.up,
+		                                       height, layerTrigger);
+		Debug.DrawRay(bottomLeft, Vector2.up * height, Color.yellow);
 		// Only one ray, on the left edge, detects hits here.
 		if (rayCast) 
 		{
