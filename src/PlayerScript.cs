@@ -28,7 +28,7 @@ public class PlayerScript : MonoBehaviour
 	public GameObject water;
 	public GameObject bulletplayer;
 	public GameObject posBullet;
-	private float hozizontal;
+	private float horizontal;
 	float smoothTime = 0.5f;
 	private Vector3 velocity = Vector3.zero;
 	float jumpForce = 1.2f;
@@ -124,8 +124,8 @@ public class PlayerScript : MonoBehaviour
 				// FixedUpdate consumes flags that Update and the joystick set. ResetValue must run
 				// after HandleAttacks, HandleBoms and HandleJump have read attack, bom and jump,
 				// or the one-shot triggers would be lost.
-				HandleMovement(hozizontal);
-				Flip(hozizontal);
+				HandleMovement(horizontal);
+				Flip(horizontal);
 				HandleAttacks();
 				HandleLayer ();
 				HandleBoms ();
@@ -138,7 +138,7 @@ public class PlayerScript : MonoBehaviour
 				CheckBullet();
 				CheckItem ();
 			} else {
-				HandleMovement(hozizontal);
+				HandleMovement(horizontal);
 			}
 		}
 	}
@@ -164,31 +164,31 @@ public class PlayerScript : MonoBehaviour
 		hand.SetActive (false);
 	}
 
-	void HandleMovement(float hozizontal)
+	void HandleMovement(float horizontal)
 	{
 		if (GameCt.sttplayer) {
 			// Movement runs when x is strictly inside the camera bounds, or when input points away
 			// from the edge it is past. The last clause tests leftcam where rightcam would mirror
 			// the left one, so as written any x right of leftcam passes.
 			if ((gameObject.transform.position.x > GameCt.leftcam) && (gameObject.transform.position.x < GameCt.rightcam) ||
-				(gameObject.transform.position.x < GameCt.leftcam && hozizontal >= 0) || 
-				(gameObject.transform.position.x > GameCt.leftcam && hozizontal <= 0)) {
+				(gameObject.transform.position.x < GameCt.leftcam && horizontal >= 0) || 
+				(gameObject.transform.position.x > GameCt.leftcam && horizontal <= 0)) {
 				if (sheet) {
 					// Crouched speed is 0.5 and only the hand animator gets the speed value.
 					// Standing speed is 2 and both animators get it. runSpeed is overwritten here
 					// every step, so its inspector value has no effect.
 					runSpeed = 0.5f;
-					animHand.SetFloat (EncryptManager.getInstance().decode("AQkIBxsFQRcECQ=="), Mathf.Abs (hozizontal));
+					animHand.SetFloat (EncryptManager.getInstance().decode("AQkIBxsFQRcECQ=="), Mathf.Abs (horizontal));
 				} else {
 					runSpeed = 2;
-					animBody.SetFloat (EncryptManager.getInstance().decode("AREIBws="), Mathf.Abs (hozizontal));
-					animHand.SetFloat (EncryptManager.getInstance().decode("AREIBws="), Mathf.Abs (hozizontal));
+					animBody.SetFloat (EncryptManager.getInstance().decode("AREIBws="), Mathf.Abs (horizontal));
+					animHand.SetFloat (EncryptManager.getInstance().decode("AREIBws="), Mathf.Abs (horizontal));
 				}
 				var smoothedMovementFactor = _controller.isGrounded ? groundDamping : inAirDamping; // how fast do we change direction?
 				// Lerp factor is deltaTime times damping. With groundDamping 20 at 50 fps the
 				// factor is 0.4, so x velocity covers 40% of the gap to the target each step. In
 				// the air, damping 5 gives 0.1.
-				_velocity.x = Mathf.Lerp(_velocity.x, hozizontal * runSpeed, Time.deltaTime * smoothedMovementFactor);
+				_velocity.x = Mathf.Lerp(_velocity.x, horizontal * runSpeed, Time.deltaTime * smoothedMovementFactor);
 			
 				// we can only jump whilst grounded
 				if (_controller.isGrounded && GameCt.jump) {
@@ -317,9 +317,9 @@ public class PlayerScript : MonoBehaviour
 		}
 	}
 
-	void Flip(float hozizontal)
+	void Flip(float horizontal)
 	{
-		if (hozizontal > 0 && !facingRight || hozizontal < 0&& facingRight)
+		if (horizontal > 0 && !facingRight || horizontal < 0&& facingRight)
 		{
 			facingRight = !facingRight;
 			Vector3 theScale = transform.localScale;
@@ -681,7 +681,7 @@ public class PlayerScript : MonoBehaviour
 				sight = true;
 				sheet = false;
 				EditBox ();
-				hozizontal = 0;
+				horizontal = 0;
 				// Setting localScale directly bypasses Flip, so facingRight can disagree with the
 				// sprite's facing until Flip next toggles it and sets the scale from facingRight.
 				transform.localScale = new Vector3(1,1,1);
@@ -691,7 +691,7 @@ public class PlayerScript : MonoBehaviour
 			if (22.5f < angle && angle < 67.5f) {
 				sight = true;
 				
-				hozizontal = 1;
+				horizontal = 1;
 				sheet = false;
 				EditBox ();
 				transform.localScale = new Vector3(1,1,1);
@@ -702,7 +702,7 @@ public class PlayerScript : MonoBehaviour
 			if (67.5f < angle && angle < 112.5f) {
 				sight = false;
 				
-				hozizontal = 1;
+				horizontal = 1;
 				sheet = false;
 				EditBox ();
 				transform.localScale = new Vector3(1,1,1);
@@ -713,7 +713,7 @@ public class PlayerScript : MonoBehaviour
 				sight = false;
 				sheet = true;
 				EditBox ();
-				hozizontal = 1;
+				horizontal = 1;
 				transform.localScale = new Vector3(1,1,1);
 			}
 			
@@ -722,12 +722,12 @@ public class PlayerScript : MonoBehaviour
 				sight = false;
 				sheet = true;
 				EditBox ();
-				hozizontal = 0;
+				horizontal = 0;
 				transform.localScale = new Vector3(1,1,1);
 			}
 			
 			if (-180 < angle && angle < -157.5f) {
-				hozizontal = 0;
+				horizontal = 0;
 				sight = false;
 				sheet = true;
 				EditBox ();
@@ -738,28 +738,28 @@ public class PlayerScript : MonoBehaviour
 				
 				sheet = true;
 				EditBox ();
-				hozizontal = -1;
+				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-112.5f < angle && angle < -67.5f) {
 				sight = false;
 				sheet = false;
 				EditBox ();
-				hozizontal = -1;
+				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-67.5 < angle && angle < -22.5) {
 				sight = true;
 				sheet = false;
 				EditBox ();
-				hozizontal = -1;
+				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-22.5 < angle && angle < 0) {
 				sight = true;
 				sheet = false;
 				EditBox ();
-				hozizontal = 0;
+				horizontal = 0;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 		}
@@ -793,7 +793,7 @@ public class PlayerScript : MonoBehaviour
 		
 		// Releasing the joystick stops horizontal input and restores the standing collider.
 		if (!GameCt.pause) {
-			hozizontal = 0;
+			horizontal = 0;
 			sheet = false;
 			EditBox ();
 			sight = false;
