@@ -22,7 +22,7 @@ public class PlayerScript : MonoBehaviour
 	public GameObject hand;
 	private bool facingRight;
 	private bool bom;
-	private bool sheet;
+	private bool crouch;
 	private bool sight;
 	private bool aka;
 	public GameObject water;
@@ -131,7 +131,7 @@ public class PlayerScript : MonoBehaviour
 				HandleBoms ();
 				HandleJump ();
 				HandleSights ();
-				HandleSheets ();
+				HandleCrouch ();
 				// Clears the one-shot input flags so each key press fires its trigger once.
 				// GameCt.stbom is not cleared here.
 				ResetValue ();
@@ -173,7 +173,7 @@ public class PlayerScript : MonoBehaviour
 			if ((gameObject.transform.position.x > GameCt.leftcam) && (gameObject.transform.position.x < GameCt.rightcam) ||
 				(gameObject.transform.position.x < GameCt.leftcam && horizontal >= 0) || 
 				(gameObject.transform.position.x > GameCt.leftcam && horizontal <= 0)) {
-				if (sheet) {
+				if (crouch) {
 					// Crouched speed is 0.5 and only the hand animator gets the speed value.
 					// Standing speed is 2 and both animators get it. runSpeed is overwritten here
 					// every step, so its inspector value has no effect.
@@ -248,10 +248,10 @@ public class PlayerScript : MonoBehaviour
 
 	void HandleSights()
 	{
-		if (!sheet) {
+		if (!crouch) {
 			if(sight){
 				animBody.SetBool (EncryptManager.getInstance().decode("AQgKChs="), true);
-				if (sheet) {
+				if (crouch) {
 					animBody.SetBool (EncryptManager.getInstance().decode("AQgKChs="), false);
 				}
 			}
@@ -260,9 +260,9 @@ public class PlayerScript : MonoBehaviour
 			}
 		}
 	}
-	void HandleSheets()
+	void HandleCrouch()
 	{
-		if (sheet) {
+		if (crouch) {
 			animBody.SetBool (EncryptManager.getInstance().decode("AQkIBxs="), true);
 		} else {
 			animBody.SetBool (EncryptManager.getInstance().decode("AQkIBxs="), false);
@@ -679,7 +679,7 @@ public class PlayerScript : MonoBehaviour
 			// Up
 			if (0 < angle && angle < 22.5f) {
 				sight = true;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				horizontal = 0;
 				// Setting localScale directly bypasses Flip, so facingRight can disagree with the
@@ -692,7 +692,7 @@ public class PlayerScript : MonoBehaviour
 				sight = true;
 				
 				horizontal = 1;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				transform.localScale = new Vector3(1,1,1);
 			}
@@ -703,7 +703,7 @@ public class PlayerScript : MonoBehaviour
 				sight = false;
 				
 				horizontal = 1;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				transform.localScale = new Vector3(1,1,1);
 			}
@@ -711,7 +711,7 @@ public class PlayerScript : MonoBehaviour
 			// right down
 			if (112.5f < angle && angle < 157.5f) {
 				sight = false;
-				sheet = true;
+				crouch = true;
 				EditBox ();
 				horizontal = 1;
 				transform.localScale = new Vector3(1,1,1);
@@ -720,7 +720,7 @@ public class PlayerScript : MonoBehaviour
 			// Down
 			if (157.5f < angle && angle < 180f) {
 				sight = false;
-				sheet = true;
+				crouch = true;
 				EditBox ();
 				horizontal = 0;
 				transform.localScale = new Vector3(1,1,1);
@@ -729,35 +729,35 @@ public class PlayerScript : MonoBehaviour
 			if (-180 < angle && angle < -157.5f) {
 				horizontal = 0;
 				sight = false;
-				sheet = true;
+				crouch = true;
 				EditBox ();
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			// left down
 			if (-157.5f < angle && angle < -112.5f) {
 				
-				sheet = true;
+				crouch = true;
 				EditBox ();
 				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-112.5f < angle && angle < -67.5f) {
 				sight = false;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-67.5 < angle && angle < -22.5) {
 				sight = true;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				horizontal = -1;
 				transform.localScale = new Vector3(-1,1,1);
 			}
 			if (-22.5 < angle && angle < 0) {
 				sight = true;
-				sheet = false;
+				crouch = false;
 				EditBox ();
 				horizontal = 0;
 				transform.localScale = new Vector3(-1,1,1);
@@ -772,7 +772,7 @@ public class PlayerScript : MonoBehaviour
 	/// </summary>
 	void EditBox()
 	{
-		if (!sheet) {
+		if (!crouch) {
 			gameObject.GetComponent<BoxCollider2D>().offset = new Vector2(-0.05f, -0.25f);
 			gameObject.GetComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.7f);
 			animHand.SetBool (EncryptManager.getInstance().decode("AQkIBxs="), false);
@@ -794,7 +794,7 @@ public class PlayerScript : MonoBehaviour
 		// Releasing the joystick stops horizontal input and restores the standing collider.
 		if (!GameCt.pause) {
 			horizontal = 0;
-			sheet = false;
+			crouch = false;
 			EditBox ();
 			sight = false;
 		}
