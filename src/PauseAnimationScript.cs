@@ -18,7 +18,7 @@ public class PauseAnimationScript : MonoBehaviour {
 
 
 
-	void OnBeCameInvisible() {
+	void OnBecameInvisible() {
 	}
 
 

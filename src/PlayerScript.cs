@@ -59,7 +59,7 @@ public class PlayerScript : MonoBehaviour
 		}
 	}
 
-	void OnBeCameInvisible()
+	void OnBecameInvisible()
 	{
 	}
 
