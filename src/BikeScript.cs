@@ -46,7 +46,7 @@ public class BikeScript : MonoBehaviour {
             movement *= Time.deltaTime;
             transform.Translate(movement);
             CheckBomEnemy();
-            CheckHEathEnemy();
+            CheckHeathEnemy();
         }
         
     }
@@ -104,7 +104,7 @@ public class BikeScript : MonoBehaviour {
         }
         Debug.DrawRay(LeftDown, Vector2.up * height, Color.red);
     }
-    void CheckHEathEnemy()
+    void CheckHeathEnemy()
     {
         if(heath<=0)
         {
