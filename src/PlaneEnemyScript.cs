@@ -173,11 +173,11 @@ public class PlaneEnemyScript : MonoBehaviour {
 	}
 	void MoveDie() {
 		transform.rotation = Quaternion.Euler(0f, 0f, 90f);
-		// This local velocity hides the velocity field used by SmoothDamp. With the defaults the
-		// plane moves 1 unit per second along local -y, after the 90 degree roll.
-		Vector3 velocity = new Vector3(speed.x * direction.x, speed.y * direction.y, 0);
-		velocity *= Time.deltaTime;
-		transform.Translate(velocity);
+		// With the defaults the plane moves 1 unit per second along local -y, after the 90 degree
+		// roll.
+		Vector3 movement = new Vector3(speed.x * direction.x, speed.y * direction.y, 0);
+		movement *= Time.deltaTime;
+		transform.Translate(movement);
 	}
 	/// <summary>
 	/// Checks along the bottom edge of the collider. On a hit with the matching tag it spawns

@@ -128,14 +128,14 @@ public class TreeEnemyScript : MonoBehaviour
 			isFire = false;
 			GameObject bullet = Instantiate (this.bulletenemy, this.posBullet.position, Quaternion.Euler (new Vector3 (0f, 180f, 0f))) as GameObject;
 			GameCt.stbom = false;
-			float num = UnityEngine.Random.Range (150f, 330f);
-			bullet.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-170f, num, 0f));
-			num = UnityEngine.Random.Range (150f, 330f);
-			GameObject gameObject = Instantiate (this.bulletenemy, this.posBullet.position, Quaternion.Euler (new Vector3 (0f, 180f, 0f))) as GameObject;
-			gameObject.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-90f, num, 0f));
-			num = UnityEngine.Random.Range (150f, 330f);
-			GameObject gameObject2 = Instantiate (this.bulletenemy, this.posBullet.position, Quaternion.Euler (new Vector3 (0f, 180f, 0f))) as GameObject;
-			gameObject2.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-90f, num, 0f));
+			float lucneem = UnityEngine.Random.Range (150f, 330f);
+			bullet.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-170f, lucneem, 0f));
+			lucneem = UnityEngine.Random.Range (150f, 330f);
+			GameObject bullet2 = Instantiate (this.bulletenemy, this.posBullet.position, Quaternion.Euler (new Vector3 (0f, 180f, 0f))) as GameObject;
+			bullet2.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-90f, lucneem, 0f));
+			lucneem = UnityEngine.Random.Range (150f, 330f);
+			GameObject bullet3 = Instantiate (this.bulletenemy, this.posBullet.position, Quaternion.Euler (new Vector3 (0f, 180f, 0f))) as GameObject;
+			bullet3.GetComponent<Rigidbody2D> ().AddForce (new Vector3 (-90f, lucneem, 0f));
 		}
 	}
 
