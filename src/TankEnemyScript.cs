@@ -140,7 +140,7 @@ public class TankEnemyScript : MonoBehaviour
 		Bounds b = this.GetComponent<BoxCollider2D>().bounds;
 		// The left edge is pushed 0.1 out so the left ray catches projectiles just before they
 		// reach the box.
-		Vector2 bottomLeft = new Vector2(b.min.x-0.1f, b.min.y);
+		Vector2 bottomLeft = new Vector2(b.min.x-valueCheck, b.min.y);
 		Vector2 bottomRight = new Vector2(b.max.x, b.min.y);
 		Vector2 topRight = new Vector2(b.max.x, b.max.y);
 		float height = Vector2.Distance(topRight, bottomRight);
