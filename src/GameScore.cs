@@ -44,13 +44,13 @@ public class GameScore : MonoBehaviour {
 		set {score = value;}
 	}
 	private int high;
-	private int _higScore;
+	private int _highScore;
 	// Use this for initialization
 	void Start () 
 	{
 		// Get the component
 		scoreTextUI = GetComponent<Text>();	
-		_higScore = PlayerPrefs.GetInt(EncryptManager.getInstance ().decode ("GggKChwVXgAE"));
+		_highScore = PlayerPrefs.GetInt(EncryptManager.getInstance ().decode ("GggKChwVXgAE"));
 	}
 
 	public void UpdateScoreTextUI(int score)
